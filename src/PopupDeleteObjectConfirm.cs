@@ -51,6 +51,7 @@ public class PopupDeleteObjectConfirm : PopupBase
 			else
 			{
 				_callBack( true );
+				PopupManager.Instance.Close( this.gameObject, Define.PopupAnimation.Close );
 			}
 		}
 

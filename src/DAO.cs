@@ -1,0 +1,4 @@
+// Namespace of the game's data access objects; the popups name it with `using DAO;`.
+namespace DAO
+{
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// A facility theme the player owns.
+/// </summary>
+[Serializable]
+public class GetFacilityThemaOutPutData
+{
+	public int _facilityThemaId;
+	public int _facilityId;
+}

@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// JsonUtility does not fill _firstmetTime; it is rebuilt from _firstmetTimeDouble.
+/// </summary>
+[Serializable]
+public class GetMonsterPramOutPutData
+{
+    public long _idx;
+    public int _monsterId;
+    public short _level;
+    public System.DateTime _firstmetTime;
+    public double _firstmetTimeDouble;
+}

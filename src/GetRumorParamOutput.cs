@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GetRumorParamOutput : WWWParamOutput
+{
+    public int _rumorScheduleId;
+    public string _strRumorOpenDate;
+}

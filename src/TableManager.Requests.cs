@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+public partial class TableManager
+{
+    public Dictionary<int, DesignRumorSchedule> _rumorScheduleTable = new Dictionary<int, DesignRumorSchedule>();
+
+    public void LoadRequestTables()
+    {
+        _rumorScheduleTable.Clear();
+        foreach (DesignRumorSchedule data in LoadTable<DesignRumorSchedule>("RumorSchedule"))
+        {
+            _rumorScheduleTable[data._index] = data;
+        }
+    }
+
+    /// <summary>
+    /// null when the id has no row.
+    /// </summary>
+    public DesignRumorSchedule getRumorSchedule(int id)
+    {
+        DesignRumorSchedule data = null;
+        _rumorScheduleTable.TryGetValue(id, out data);
+        return data;
+    }
+}

@@ -1,0 +1,188 @@
+// Stand-in for NGUI's UIInput (NGUI not included): no keyboard; Type(text) is how the host and tests enter text.
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+public class UIInput : UIWidgetContainer
+{
+	public enum Validation { None, Integer, Float, Alphanumeric, Username, Name, Filename }
+	public enum InputType { Standard, AutoCorrect, Password }
+	public enum KeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
+	public enum OnReturnKey { Default, Submit, NewLine }
+
+	public static UIInput current;
+	public static UIInput selection;
+
+	public UILabel mLabel;
+	public InputType inputType = InputType.Standard;
+	public KeyboardType keyboardType = KeyboardType.Default;
+	public OnReturnKey onReturnKey = OnReturnKey.Default;
+	public Validation validation = Validation.None;
+	public int characterLimit;
+	public string savedAs;
+	public bool hideInput;
+	public Color activeTextColor = Color.white;
+	public Color caretColor = new Color(1f, 1f, 1f, 0.8f);
+	public List<EventDelegate> onSubmit = new List<EventDelegate>();
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	private string mValue = "";
+	private string mDefaultText;
+
+	// The label showing the text: set, or the first UILabel under the input.
+	public UILabel label
+	{
+		get
+		{
+			if (mLabel == null)
+				mLabel = GetComponentInChildren<UILabel>(true);
+			return mLabel;
+		}
+		set { mLabel = value; }
+	}
+
+	public string defaultText
+	{
+		get
+		{
+			if (mDefaultText == null && label != null)
+				mDefaultText = label.text;
+			return mDefaultText ?? "";
+		}
+		set
+		{
+			mDefaultText = value;
+			UpdateLabel();
+		}
+	}
+
+	// Setting a different value updates the label and runs onChange.
+	public string value
+	{
+		get { return mValue; }
+		set
+		{
+			if (value == null)
+				value = "";
+			if (mValue == value)
+				return;
+			if (mDefaultText == null && label != null)
+				mDefaultText = label.text;
+			mValue = value;
+			UpdateLabel();
+			ExecuteOnChange();
+		}
+	}
+
+	public string text
+	{
+		get { return value; }
+		set { this.value = value; }
+	}
+
+	public bool isSelected
+	{
+		get { return selection == this; }
+		set
+		{
+			if (value)
+				UICamera.selectedObject = gameObject;
+			else if (isSelected)
+				UICamera.selectedObject = null;
+		}
+	}
+
+	public int cursorPosition { get { return mValue.Length; } set { } }
+	public int selectionStart { get { return mValue.Length; } set { } }
+	public int selectionEnd { get { return mValue.Length; } set { } }
+
+	public void RemoveFocus()
+	{
+		isSelected = false;
+	}
+
+	public void UpdateLabel()
+	{
+		UILabel l = label;
+		if (l != null)
+			l.text = string.IsNullOrEmpty(mValue) ? (mDefaultText ?? l.text) : mValue;
+	}
+
+	protected void ExecuteOnChange()
+	{
+		if (current == null && EventDelegate.IsValid(onChange))
+		{
+			current = this;
+			try
+			{
+				EventDelegate.Execute(onChange);
+			}
+			finally
+			{
+				current = null;
+			}
+		}
+	}
+
+	// Runs onSubmit with UIInput.current set to this input.
+	public void Submit()
+	{
+		if (current == null)
+		{
+			current = this;
+			try
+			{
+				EventDelegate.Execute(onSubmit);
+			}
+			finally
+			{
+				current = null;
+			}
+		}
+	}
+
+	// The person types text into this input and presses return: it is selected, the text (kept to
+	// characterLimit and validation) becomes the value, onChange runs if it changed, then onSubmit.
+	public void Type(string text)
+	{
+		isSelected = true;
+		value = Validate(text ?? "");
+		Submit();
+	}
+
+	private string Validate(string text)
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (char c in text)
+		{
+			if (validation == Validation.Integer && !(char.IsDigit(c) || (c == '-' && sb.Length == 0)))
+				continue;
+			if (validation == Validation.Float && !(char.IsDigit(c) || c == '.' || (c == '-' && sb.Length == 0)))
+				continue;
+			if ((validation == Validation.Alphanumeric || validation == Validation.Username) && !char.IsLetterOrDigit(c))
+				continue;
+			if (validation == Validation.Username)
+			{
+				sb.Append(char.ToLowerInvariant(c));
+				continue;
+			}
+			sb.Append(c);
+		}
+		string result = sb.ToString();
+		if (characterLimit > 0 && result.Length > characterLimit)
+			result = result.Substring(0, characterLimit);
+		return result;
+	}
+
+	internal static void OnSelected(GameObject go)
+	{
+		UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+		selection = input;
+	}
+
+	internal static void ResetState()
+	{
+		current = null;
+		selection = null;
+	}
+}
