@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The signed-in player's state, filled by the login reply and the requests.
 /// </summary>
-public partial class GameData
+public class GameData
 {
 	public int _userId;
 	public long _gold;
@@ -28,4 +30,87 @@ public partial class GameData
 	{
 		return _inventory.GetItemStackCount() + addCount >= _itemMaxCount;
 	}
+
+	#region Collections, the login event and the guild
+
+	// Running event collections, by id (times UTC plus 9 hours).
+	public Dictionary<int, DesignCollection> _eventCollections = new Dictionary<int, DesignCollection>();
+	// The player's album: every unit collected, with the best grade, level and enchant reached.
+	public List<DesignCollection.DataCollection> _collections = new List<DesignCollection.DataCollection>();
+	// Ids of the collections whose reward was claimed.
+	public List<int> _collectionRewards = new List<int>();
+
+	public long _guildId;
+	public string _guildName;
+	public AgitData _agit = new AgitData();
+
+	/// <summary>
+	/// Kept from the login reply.
+	/// </summary>
+	public void setCollectionData(List<DesignCollection> eventCollections, List<DesignCollection.DataCollection> collections, List<int> collectionRewards)
+	{
+		_eventCollections.Clear();
+		if (eventCollections != null)
+		{
+			foreach (DesignCollection data in eventCollections)
+				_eventCollections[data._id] = data;
+		}
+
+		_collections = (collections != null) ? collections : new List<DesignCollection.DataCollection>();
+		_collectionRewards = (collectionRewards != null) ? collectionRewards : new List<int>();
+	}
+
+	#endregion
+
+	#region Dungeons
+
+    // The monster list filter of the dungeon popups; everything selected until the player edits it.
+    public PopupDungeonMonsterFilter.FilterInfo _dungeonMonsterFilter = NewDungeonMonsterFilter();
+
+    private static PopupDungeonMonsterFilter.FilterInfo NewDungeonMonsterFilter()
+    {
+        PopupDungeonMonsterFilter.FilterInfo filter = new PopupDungeonMonsterFilter.FilterInfo();
+        filter.reset();
+        return filter;
+    }
+
+	#endregion
+
+	#region The player's settings kept on the server (PopupOption, WWWOptionChange).
+
+	public bool _pushEnable = true;
+	public bool _pushWorldBossEnable = true;
+	public bool _isPvpAutoSave = true;
+
+	#endregion
+
+	#region Requests: rumor, shop banners, dimension data, the other world being looked at and friend-battle times.
+
+    public RumorData _curRumor = new RumorData();
+
+    // Sorted by _orderNumber (WWWGetShopBanner).
+    public List<ShopBanner> _shopBannerList = new List<ShopBanner>();
+
+    public int _dimensionCubeAP = 0;
+    public List<int> _dimensionCompleteList = new List<int>();
+    public int _focusDimensionFragmentStage = 1;
+    public int _dimensionFragmentAfterScenario = 0;
+    // Stage -> fragment progress of that stage.
+    public Dictionary<short, int> _dimensionFragmentInfo = new Dictionary<short, int>();
+
+    // The other-world city WWWGetTile asks for.
+    public int _otherWorldID = 0;
+    public int _otherWorldCityID = 0;
+    public long _otherWorldCityIdx = 0;
+    public bool _otherWorldIsNew = false;
+
+    public List<FriendsBattleTimeData> _friendsBattleTimeList = new List<FriendsBattleTimeData>();
+
+	#endregion
+
+	#region Town: set when the player left the income ranking for another town, so that the town opens the ranking again on return.
+
+	public bool _isOtherWorldFromIncomeRanking = false;
+
+	#endregion
 }
