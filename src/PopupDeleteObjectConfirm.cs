@@ -38,8 +38,8 @@ public class PopupDeleteObjectConfirm : PopupBase
 		}
 		
 		grid.Reposition();
-		// With no messages to show, the confirmation is skipped: straight to the leader popup, or
-		// the deletion is approved at once.
+		// With no messages to show, the confirmation is skipped and this popup closes: straight to
+		// the leader popup, or the deletion is approved at once.
 		if( grid.transform.childCount < 1 )
 		{
 			if( _isCheckLeader == true )

@@ -10,7 +10,6 @@ public partial class TableManager
 	private static TableManager _instance = null;
 
 	private static Dictionary<int, string> _dicString = new Dictionary<int, string>();
-	private static Option.Language _stringLanguage = Option.Language.Unknown;
 	private Dictionary<string, string> _dicGameConfig = new Dictionary<string, string>();
 	private List<DesignProhibitedWord> _prohibitedWords = new List<DesignProhibitedWord>();
 
@@ -75,19 +74,13 @@ public partial class TableManager
 		{
 			_dicString[row._index] = row._text;
 		}
-		_stringLanguage = Option.GetLanguage();
 	}
 
 	/// <summary>
-	/// Text of the current language; the id itself when the table has no such row.
+	/// Text in the language LoadCommonLanguage loaded last; the id itself when the table has no such row.
 	/// </summary>
 	public static string String(int id)
 	{
-		if (_stringLanguage != Option.GetLanguage())
-		{
-			Instance.LoadCommonLanguage();
-		}
-
 		string text;
 		if (_dicString.TryGetValue(id, out text))
 		{

@@ -55,6 +55,8 @@ public class WWWAgitFacilityGet : WWWData
 
 		PopupFacilityInfo popup = PopupManager.Instance.Show<PopupFacilityInfo>(PopupManager.PopupType.FacilityInfo);
 		popup.InitPopup(_inputParam._facilityId, _inputParam._slot);
+		// Agit facilities have no level; the popup's Level is read from the town's slot.
+		popup.transform.Find("Level").gameObject.SetActive(false);
 
 		return _outputParam;
 	}

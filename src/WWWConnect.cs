@@ -47,6 +47,8 @@ public class ConnectParamOutput : WWWParamOutput
 	public List<DungeonEventData> _dungeonEventList = new List<DungeonEventData>();
 	public List<int> _popularMonsterList = new List<int>();
 	public List<Item> _itemList = new List<Item>();
+	public List<Monster> _dungeonMonsterList = new List<Monster>();
+	public List<Character> _dungeonCharacterList = new List<Character>();
 }
 
 /// <summary>
@@ -108,6 +110,7 @@ public class WWWConnect : WWWData
 		Global.Instance.GetInventory().setDungeonEventListData(_outputParam._dungeonEventList);
 		Global.Instance.GetInventory().setPopularMonsterList(_outputParam._popularMonsterList);
 		Global.Instance.GetInventory().changeItemListData(_outputParam._itemList);
+		Global.Instance.GetInventory().setDungeonMonsterListData(_outputParam._dungeonMonsterList, _outputParam._dungeonCharacterList);
 
 		// The guest id the server gave this device is what the next start signs in with.
 		if (false == string.IsNullOrEmpty(_outputParam._guestId))

@@ -50,6 +50,10 @@ public class WWWGuildCreate : WWWData
 		Global.Instance._GameData._guildName = _inputParam._guildName;
 		Global.Instance._GameData._gold = _outputParam._gold;
 
+		WorldScene scene = SceneDirector.GetCurScene() as WorldScene;
+		if (scene != null)
+			scene.UpdateTopInfo();
+
 		// The new guild's agit is empty and the creator owns it.
 		Global.Instance._GameData._agit = new AgitData();
 		Global.Instance._GameData._agit._guildId = _outputParam._guildId;

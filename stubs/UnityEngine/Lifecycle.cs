@@ -92,6 +92,7 @@ namespace UnityEngine
 			if (!mb._awakened)
 			{
 				mb._awakened = true;
+				mb._bornFrame = Player.BirthFrame();
 				Call(mb, "Awake");
 			}
 			if (mb._enabled && !mb._destroyed && mb._gameObject.activeInHierarchy)

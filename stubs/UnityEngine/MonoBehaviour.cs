@@ -7,6 +7,7 @@ namespace UnityEngine
 	{
 		internal bool _awakened;
 		internal bool _started;
+		internal int _bornFrame;
 
 		public bool useGUILayout { get; set; } = true;
 

@@ -21,6 +21,7 @@ namespace UnityEngine
 		private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		private static readonly List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
 		private static long _invokeOrder;
+		internal static bool _inClick;
 
 		// Runs one frame of the given length: Start, Update, due Invokes, coroutines, LateUpdate.
 		public static void Step(float seconds)
@@ -55,7 +56,7 @@ namespace UnityEngine
 				foreach (Component c in go._components)
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
-					if (!ReferenceEquals(mb, null) && mb._awakened)
+					if (!ReferenceEquals(mb, null) && mb._awakened && mb._bornFrame < Time.frameCount)
 						behaviours.Add(mb);
 				}
 			}
@@ -111,6 +112,13 @@ namespace UnityEngine
 		public static void PressBack()
 		{
 			Input.PressKey(KeyCode.Escape);
+		}
+
+		// The frame a new behaviour belongs to: Unity runs its first Update the frame after. A tap's click
+		// belongs to the next frame (the one its touch ends in), so what the click makes starts a frame later.
+		internal static int BirthFrame()
+		{
+			return _inClick ? Time.frameCount + 1 : Time.frameCount;
 		}
 
 		private static bool Running(MonoBehaviour mb)

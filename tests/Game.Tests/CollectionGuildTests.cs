@@ -190,6 +190,24 @@ public class CollectionGuildTests
 	}
 
 	[Fact]
+	public void LoginDayClaimedFromTheEventPageIsReportedToItsView()
+	{
+		TestKit.Boot();
+		LoginEvent(1, 3, 1, 2);
+		GameObject page = new GameObject("EventPage");
+		page.AddComponent<CompEventLogin>()._eventIdx = 12;
+		GameObject row = NGUITools.AddChild(page, ResManager.GetObject("Prefab/Object/", "Prefab_DailyLoginEventSet"));
+		row.AddComponent<CompLoginEvent>().InitData(TableManager.Instance.GetLoginEvent(1)._rewardData[3], 3);
+
+		// No PopupDailyLoginEvent is open: Close reports the day to the page with that event index.
+		Show<PopupDailyLoginEventGetReward>(PopupManager.PopupType.DailyLoginEventGetReward).InitPopup(3, 301, 200, 12);
+		TestKit.Tap("Close");
+
+		Assert.True(row.transform.Find("CompleteMark").gameObject.activeSelf);
+		Assert.False(row.transform.Find("GetRewardBtn").gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void DailyLoginEventWithAnUnknownEventCloses()
 	{
 		TestKit.Boot();
@@ -319,6 +337,8 @@ public class CollectionGuildTests
 		Assert.Equal("My attack 20,000", Text(popup.gameObject, "GuideRoot/MyPoint"));
 		Transform groups = popup.transform.Find("GuideRoot/RankingRewardItem");
 		Assert.Equal(3, groups.Find("GuildAchiveReward/ScrollView/Grid").childCount);
+		// Seeds 30 and 90 share the odds; the locked item's 10 does not count.
+		Assert.Equal("25.00%", LabelOfCard(groups, "GuildAchiveReward", 0));
 		Assert.Equal("Needs 50,000", LabelOfCard(groups, "GuildAchiveReward", 2));
 		Assert.Equal("100.00%", LabelOfCard(groups, "MoreReward", 0));
 
@@ -368,7 +388,9 @@ public class CollectionGuildTests
 
 		PopupGuildBossKillNew kill = Show<PopupGuildBossKillNew>(PopupManager.PopupType.GuildBossKillNew);
 		kill.InitPopup(901, 5, 902, 1);
-		Assert.Equal(1, kill.transform.Find("NextMonsterCard").childCount);
+		Assert.Equal("Dragon", kill.transform.Find("MonsterCard").GetComponentInChildren<UILabel>().text);
+		Assert.Equal("+5", Text(kill.transform.Find("MonsterCard").GetChild(0).gameObject, "On/Enchant"));
+		Assert.Equal("Lich", kill.transform.Find("NextMonsterCard").GetComponentInChildren<UILabel>().text);
 
 		GetGuildNewBossRewardParamOutput output = new GetGuildNewBossRewardParamOutput();
 		output._info = new GuildNewBossRewardInfo { _lv = 5, _battleMemCnt = 8, _rage = 37, _sumRage = 120, _rank = 5 };
@@ -445,7 +467,8 @@ public class CollectionGuildTests
 
 		UICamera.Tap(Slot(scene, "1/1"));
 		TestKit.Settle();
-		Assert.NotNull(Popup(PopupManager.PopupType.FacilityInfo));
+		Assert.True(Active(Popup(PopupManager.PopupType.FacilityInfo), "Name"));
+		Assert.False(Active(Popup(PopupManager.PopupType.FacilityInfo), "Level"));
 
 		UICamera.Tap(Slot(scene, "3/3"));
 		TestKit.Settle();

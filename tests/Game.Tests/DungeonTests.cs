@@ -5,21 +5,20 @@ using Xunit;
 
 public class DungeonTests
 {
-	// The starting player's dungeons: a Goblin Cave (extend 1) with a tired Slime and a keeper, an Old Mine
-	// under attack, an Iron Fortress.
+	// The starting player's dungeons, as the login brings them: a Goblin Cave (extend 1) with a tired Slime and a
+	// keeper, an Old Mine under attack, an Iron Fortress.
 	static void Own(long remodelStones = 10, long tickets = 0)
 	{
 		TestKit.Boot();
-		Inventory inv = Global.Instance.GetInventory();
-		inv.setDungeonListData(new List<Dungeon> {
-			new Dungeon { _idx = 1, _dungeonId = 1001, _extend = 1, _monSlot1 = 9001, _charSlot1 = 9101, _reservesRemain = 60, _reservesLimit = 100 },
-			new Dungeon { _idx = 2, _dungeonId = 1002, _reservesRemain = 0, _reservesLimit = 150 },
-			new Dungeon { _idx = 3, _dungeonId = 2001 } }, 5);
-		inv.setDungeonMonsterListData(new List<Monster> { new Monster { _idx = 9001, _designId = 4101, _condition = 2 } },
-			new List<Character> { new Character { _idx = 9101, _designId = 4201, _produce = 4 } });
-		inv.setDungeonEventListData(new List<DungeonEventData> { new DungeonEventData { _dungeonIdx = 2, _type = 1, _remainTime = 7200 } });
-		inv.changeItemListData(new List<Item> {
-			new Item { _designId = 3001, _count = remodelStones }, new Item { _designId = 3002, _count = tickets } });
+		TestKit.Serve(("content/account/connect", "{\"_result\":0,\"_userId\":1001," +
+			"\"_dungeonList\":[{\"_idx\":1,\"_dungeonId\":1001,\"_extend\":1,\"_monSlot1\":9001,\"_charSlot1\":9101,\"_reservesRemain\":60,\"_reservesLimit\":100}," +
+			"{\"_idx\":2,\"_dungeonId\":1002,\"_reservesLimit\":150},{\"_idx\":3,\"_dungeonId\":2001}],\"_maxDungeonCount\":5," +
+			"\"_dungeonEventList\":[{\"_dungeonIdx\":2,\"_type\":1,\"_remainTime\":7200}]," +
+			"\"_dungeonMonsterList\":[{\"_idx\":9001,\"_designId\":4101,\"_condition\":2}]," +
+			"\"_dungeonCharacterList\":[{\"_idx\":9101,\"_designId\":4201,\"_produce\":4}]," +
+			"\"_itemList\":[{\"_designId\":3001,\"_count\":" + remodelStones + "},{\"_designId\":3002,\"_count\":" + tickets + "}]}"));
+		WebConnector.Instance.Add<WWWConnect>().Req();
+		TestKit.Settle();
 	}
 
 	static PopupDungeonManage ShowManage()

@@ -28,6 +28,25 @@ public class OptionShopTests
 		return popup.transform.Find(path + "/Check").gameObject.activeSelf;
 	}
 
+	private const string CONNECT = "{\"_result\":0,\"_userId\":7,\"_guestId\":\"guest-7\",\"_townState\":{\"_townId\":1,\"_townName\":\"\"}}";
+
+	// Everything written to the console (Log.Normal) while run runs.
+	private static string Logged(Action run)
+	{
+		System.IO.TextWriter oldOut = Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			run();
+		}
+		finally
+		{
+			Console.SetOut(oldOut);
+		}
+		return log.ToString();
+	}
+
 	private static string Msg()
 	{
 		return TestKit.Label("Label");
@@ -100,11 +119,18 @@ public class OptionShopTests
 		Assert.Equal(TableManager.String(53546), Msg());
 		Assert.Equal(Option.Language.English, Option.GetLanguage());
 
+		TestKit.Serve(("content/account/connect", CONNECT));
 		TestKit.Tap("Yes");
 		Assert.Equal(Option.Language.Korean, Option.GetLanguage());
 		Assert.IsType<TitleScene>(SceneDirector.GetCurScene());
-		TestKit.Step(16);
-		Assert.Equal("언어를 변경하시겠습니까? 게임이 다시 시작됩니다.", TableManager.String(53546));
+		TestKit.Step(40);
+		TestKit.Settle();
+		Assert.IsType<WorldScene>(SceneDirector.GetCurScene());
+
+		// A Korean row of String_Korean.json, shown after Title loaded that table.
+		TestKit.Tap("Option");
+		TestKit.Tap("Copy");
+		Assert.NotNull(FindText("유저 코드가 복사되었습니다."));
 	}
 
 	[Fact]
@@ -127,11 +153,14 @@ public class OptionShopTests
 		OpenOption();
 		Assert.Equal(TableManager.String(55010), TestKit.Label("FacebookLogin/Label"));
 
-		TestKit.Tap("FacebookLogin");
+		string log = Logged(() => {
+			TestKit.Tap("FacebookLogin");
+			TestKit.Step(5);
+			TestKit.Settle();
+		});
+		Assert.Contains("PopupManager.Show PlatformLogin", log);
 		Assert.Null(PopupManager.Instance.GetPopup(PopupManager.PopupType.PlatformLogin));
-		Assert.Equal("standin-facebook-id", Global.Instance._intergrationID);
-		TestKit.Step(5);
-		TestKit.Settle();
+		Assert.Contains("WebConnector.Send content/account/intergration/ {\"_requestType\":0,\"_loginType\":1,\"_loginId\":\"standin-facebook-id\"", log);
 		Assert.Equal(TableManager.String(54812), Msg());
 		Assert.Equal(TableManager.String(55019), TestKit.Label("FacebookLogin/Label"));
 
@@ -156,6 +185,9 @@ public class OptionShopTests
 		Assert.Equal("standin-gameservices-id", Global.LastLoginID);
 		Assert.Equal(ConnectParamInput.LoginType.GooglePlay, Global.LastLoginType);
 		Assert.IsType<TitleScene>(SceneDirector.GetCurScene());
+
+		string log = Logged(() => TestKit.Step(40));
+		Assert.Contains("WebConnector.Send content/account/connect/ {\"_loginType\":2,\"_loginId\":\"standin-gameservices-id\",\"_guestId\":\"guest-777\"", log);
 	}
 
 	[Fact]
@@ -266,6 +298,13 @@ public class OptionShopTests
 		Assert.Equal(150, Global.Instance._GameData._gold);
 		Assert.Equal(2, Global.Instance.GetInventory().GetItemCount(101));
 		Assert.Equal(2, Global.Instance.GetInventory().GetShopBuyCount(1002)._count);
+
+		// Funds for many more, but 2 of the row's 4 are left.
+		Global.Instance._GameData._gold = 100000;
+		Confirm(1002);
+		for (int i = 0; i < 4; i++)
+			TestKit.Tap("Plus");
+		Assert.Equal("2", TestKit.Label("CountSlider/Label"));
 	}
 
 	[Fact]

@@ -63,6 +63,7 @@ public class RequestTests
 	{
 		TestKit.Boot();
 		TestKit.Serve(
+			R("content/world/getTown", "{'_result':0,'_listData':[{'_idx':101,'_slot':1,'_facilityId':3,'_level':2}]}"),
 			R("content/account/getTutorial", "{'_result':0,'_tutorialData':[1,2]}"),
 			R("content/scenario/getScenario", "{'_result':0,'_scenarioList':[5,6]}"),
 			R("content/account/getShopBuyCount", "{'_result':0,'_dataList':[{'_shopId':7,'_count':2,'_limitTimeDouble':86400000}]}"),
@@ -71,11 +72,11 @@ public class RequestTests
 			R("content/title/getTitle", "{'_result':0,'_titleId':2}"),
 			R("content/suppressor/getSuppressor", "{'_result':0,'_suppressorDataList':[{'_idx':4,'_worldId':1,'_stabilityLevel':3}]}"),
 			R("content/item/GetTID", "{'_result':0,'_list':[{'_TID':'T-1','_TIDidx':11}]}"),
-			R("content/account/getUser", "{'_result':0,'_OtherUserId':4321}"),
-			R("content/camp/getTicketCamp", "{'_result':0,'_endTimeDouble':" + (long)Ms(DateTime.UtcNow.AddHours(9).AddSeconds(90)) + "}"));
+			R("content/account/getUser", "{'_result':0,'_OtherUserId':4321}"));
 		Inventory inventory = Global.Instance.GetInventory();
 		inventory.AddTutorial(1);
 
+		Send<WWWGetTown>();
 		Send<WWWGetTutorial>();
 		Send<WWWGetScenario>();
 		Send<WWWGetShopBuyCount>();
@@ -85,19 +86,38 @@ public class RequestTests
 		Send<WWWGetSuppressor>();
 		WWWGetTID tid = Send<WWWGetTID>();
 		WWWGetUser user = Send<WWWGetUser>(r => r._inputParam._userName = "Other");
-		Send<WWWGetTicketWorldCamp>();
 
+		Assert.Equal(3, inventory.GetTownFacility(1)._facilityId);
+		Assert.Equal(2, inventory.GetTownFacility(1)._level);
 		Assert.Equal(new List<int> { 1, 2 }, inventory._tutorialList);
 		Assert.Equal(new List<int> { 5, 6 }, inventory._scenarioList);
 		Assert.Equal(2, inventory.GetShopBuyCount(7)._count);
 		Assert.Equal(new DateTime(1970, 1, 2), inventory.GetShopBuyCount(7)._limitTime);
 		Assert.Equal(3, inventory.GetShopBuyCountForStep(8)._count);
+		Assert.Equal(new DateTime(1970, 1, 2), inventory.GetShopBuyCountForStep(8)._buyTime);
 		Assert.Equal(new[] { 2, 3, 1 }, Global.Instance._GameData._shopBannerList.Select(b => b._idx));
 		Assert.Equal(2, Global.Instance._GameData._titleId);
 		Assert.Equal(3, inventory._suppressorList.Single()._stabilityLevel);
 		Assert.Equal("T-1", tid._outputParam._list.Single()._TID);
 		Assert.Equal(4321, user._outputParam._OtherUserId);
-		Assert.InRange(inventory._campTicketRemainSec, 80, 90);
+	}
+
+	[Fact]
+	public void CampTicket_KeepsTheRemainingSeconds_AndRedrawsTheWorldTopAndTheOpenShop()
+	{
+		TestKit.Boot();
+		TestKit.Serve(R("content/camp/getTicketCamp", "{'_result':0,'_endTimeDouble':" + (long)Ms(DateTime.UtcNow.AddHours(9).AddSeconds(90)) + "}"));
+		SceneDirector.ChangeScene("World");
+		PopupShop shop = PopupManager.Instance.Show<PopupShop>(PopupManager.PopupType.Shop);
+		shop.InitPopup();
+		shop.GetComponentsInChildren<UILabel>().First(l => l.name == "Name").text = "stale";
+		Global.Instance._GameData._gold = 777;
+
+		Send<WWWGetTicketWorldCamp>();
+
+		Assert.InRange(Global.Instance.GetInventory()._campTicketRemainSec, 80, 90);
+		Assert.Equal("777", TestKit.Label("GlobalTop/Gold/Count"));
+		Assert.DoesNotContain(shop.GetComponentsInChildren<UILabel>(), l => l.text == "stale");
 	}
 
 	[Fact]
@@ -229,9 +249,10 @@ public class RequestTests
 		PopupManager.Instance.Show<PopupTitleNameSetting>(PopupManager.PopupType.TitleNameSetting).InitPopup();
 		Assert.Equal(string.Empty, TestKit.Label("TitleName"));
 
-		Send<WWWTitleChange>(r => r._inputParam._titleId = 1);
+		string log = Logged(() => Send<WWWTitleChange>(r => r._inputParam._titleId = 1));
 
 		Assert.Equal(2, Global.Instance._GameData._titleId);
+		Assert.Contains("InstanceMsg " + TableManager.String(50352), log);
 		Assert.Equal(TableManager.String(107102), TestKit.Label("TitleName"));
 		Assert.Equal(TableManager.String(107102), TestKit.Label("Title/Label"));
 	}
@@ -427,6 +448,8 @@ public class RequestTests
 		{
 			WebConnector.Instance.Add<WWWTestResetDimensionCube>().Req();
 			WebConnector.Instance.Add<WWWGetTutorial>().Req();
+			// Frames without waits: an unlocked second request would go out before the first is answered.
+			TestKit.Step(3);
 			TestKit.Settle();
 		});
 

@@ -42,6 +42,46 @@ public class StartTests
 	}
 
 	[Fact]
+	public void WorldMenuOpensWhatEachButtonNamesAndTheTownsCloseComesBack()
+	{
+		TestKit.Boot();
+		TestKit.Serve(("content/account/connect", CONNECT));
+		SceneDirector.ChangeScene("Login");
+		TestKit.Settle();
+
+		foreach ((string button, PopupManager.PopupType popup) in new[] { ("Option", PopupManager.PopupType.Option),
+			("Collection", PopupManager.PopupType.Collection), ("DailyLoginEvent", PopupManager.PopupType.DailyLoginEvent),
+			("DungeonManage", PopupManager.PopupType.DungeonManage), ("GuildCreate", PopupManager.PopupType.GuildCreate) })
+		{
+			TestKit.Tap(button);
+			Assert.NotNull(PopupManager.Instance.GetPopup(popup));
+			PopupManager.Instance.CloseAll();
+		}
+
+		TestKit.Tap("Town");
+		Assert.IsType<TownScene>(SceneDirector.GetCurScene());
+		TestKit.Step(2);
+		TestKit.Tap("Close");
+		Assert.IsType<WorldScene>(SceneDirector.GetCurScene());
+	}
+
+	[Fact]
+	public void WorldTopRedrawsGoldAndTitleWhenTheCampTicketIsAnswered()
+	{
+		TestKit.Boot();
+		TestKit.Serve(("content/camp/getTicketCamp", "{\"_result\":0,\"_endTimeDouble\":0}"));
+		SceneDirector.ChangeScene("World");
+		Global.Instance._GameData._gold = 777;
+		Global.Instance._GameData._titleId = 2;
+
+		WebConnector.Instance.Add<WWWGetTicketWorldCamp>().Req();
+		TestKit.Settle();
+
+		Assert.Equal("777", TestKit.Label("GlobalTop/Gold/Count"));
+		Assert.Equal(TableManager.String(107102), TestKit.Label("GlobalTop/Title/Label"));
+	}
+
+	[Fact]
 	public void RefusedConnectLeavesThePlayerOnLoginWithAMessage()
 	{
 		TestKit.Boot();

@@ -7,7 +7,7 @@ public class TownTests
 	private const string TOWN = "{\"_result\":0,\"_listData\":["
 		+ "{\"_idx\":101,\"_slot\":1,\"_facilityId\":1,\"_level\":2,\"_profit\":500,\"_isUpdate\":true},"
 		+ "{\"_idx\":102,\"_slot\":2,\"_facilityId\":2,\"_level\":1,\"_profit\":3},"
-		+ "{\"_idx\":103,\"_slot\":3,\"_facilityId\":3,\"_level\":1},"
+		+ "{\"_idx\":103,\"_slot\":3,\"_facilityId\":3,\"_level\":1,\"_direction\":1},"
 		+ "{\"_idx\":104,\"_slot\":5,\"_facilityId\":5,\"_level\":1,\"_profit\":2,\"_period\":1,\"_isEnable\":true},"
 		+ "{\"_idx\":105,\"_slot\":6,\"_facilityId\":4,\"_level\":1}]}";
 	private const string OK = "{\"_result\":0}";
@@ -79,6 +79,9 @@ public class TownTests
 		Assert.False(Slot(scene, 5).Find("5/NotWorking").gameObject.activeSelf);
 		Assert.True(Slot(scene, 6).Find("6/NoVisitor").gameObject.activeSelf);
 		Assert.False(Slot(scene, 3).Find("3/Reward").gameObject.activeSelf);
+		Assert.Equal(UISprite.Flip.Horizontally, Slot(scene, 3).Find("3/Icon").GetComponent<UISprite>().flip);
+		Assert.Equal(UISprite.Flip.Nothing, pub.Find("Icon").GetComponent<UISprite>().flip);
+		Assert.Equal("TownThemaAtlas_Spring", scene._townRoot.transform.Find("BackgroundRoot/Town/Tiles/Ground").GetComponent<UISprite>().atlas.name);
 		Assert.NotNull(Slot(scene, 4).Find("Empty"));
 		Assert.Equal(0, Slot(scene, 7).childCount);
 		Assert.True(scene._townRoot.transform.Find("BackgroundRoot/Town/Extend/LV2").gameObject.activeSelf);
@@ -130,9 +133,11 @@ public class TownTests
 	[Fact]
 	public void CardTapOpensThePopupOfItsTypeWhenEditorModeIsOff()
 	{
-		Enter();
+		TownScene scene = Enter();
+		Global.Instance.GetInventory().SetTown(new GetTownPramOutPutData { _idx = 106, _slot = 4, _facilityId = 6, _level = 1 });
+		scene.UpdateFacilityList();
 		(int slot, PopupManager.PopupType type, string name)[] cases = {
-			(1, PopupManager.PopupType.Pub, "Pub"), (2, PopupManager.PopupType.Facility, "Farm"),
+			(1, PopupManager.PopupType.Pub, "Pub"), (2, PopupManager.PopupType.Facility, "Farm"), (4, PopupManager.PopupType.Facility2, "Workshop"),
 			(3, PopupManager.PopupType.FacilityInfo, "House"), (5, PopupManager.PopupType.Alchemy, "Alchemy Lab"),
 			(6, PopupManager.PopupType.FacilityInfo_Special, "Statue") };
 		foreach (var c in cases)
@@ -154,7 +159,7 @@ public class TownTests
 		TapCard(3);
 		Assert.True(Slot(scene, 3).Find("3/Menu").gameObject.activeSelf);
 		TestKit.Tap("info_circle");
-		TestKit.Step();
+		TestKit.Step(2);
 		Assert.True(Open(PopupManager.PopupType.FacilityInfo));
 		Assert.Equal("Lv.1", TestKit.Label("Level"));
 		TestKit.Tap("Close");
@@ -281,16 +286,24 @@ public class TownTests
 		Assert.Equal(TownScene.EditorMode.On, TownScene._editorMode);
 		Assert.NotNull(TestKit.Find("On"));
 
-		scene.SetSelectMode(TownScene.SelectMode.BuildSelect, 7);
+		TapCard(3);
+		TestKit.Tap("move_circle");
+		TestKit.Step(2);
+		Assert.Equal(TownScene.SelectMode.MoveSelect, scene.GetSelectMode());
 		TestKit.Tap("Infomation");
-		TestKit.Step();
+		TestKit.Step(2);
 		Assert.Equal(TownScene.SelectMode.None, scene.GetSelectMode());
+		Assert.Null(Slot(scene, 4).Find("PosSelect"));
 		Assert.False(Open(PopupManager.PopupType.TownStatInfo));
 
-		scene.SetSelectMode(TownScene.SelectMode.MoveSelect, 3);
-		scene.AndroidBackButton();
+		TapCard(3);
+		TestKit.Tap("move_circle");
+		TestKit.Step(2);
+		UnityEngine.Player.PressBack();
+		TestKit.Step();
 		Assert.Equal(TownScene.SelectMode.None, scene.GetSelectMode());
-		scene.AndroidBackButton();
+		Assert.IsType<TownScene>(SceneDirector.GetCurScene());
+		UnityEngine.Player.PressBack();
 		TestKit.Step(30);
 		Assert.IsType<WorldScene>(SceneDirector.GetCurScene());
 	}

@@ -52,7 +52,8 @@ public class UICamera : MonoBehaviour
 
 	// A tap on go: lastHit is its collider, it becomes the selected object, an enabled collider gets
 	// OnClick (a UIButton runs its onClick when enabled), and Input reports one touch that ends
-	// during the next frame.
+	// during the next frame. As on a device, the click happens in that frame (NGUI sends it from
+	// UICamera's Update): behaviours it creates get their first Update a frame later, after the touch.
 	public static void Tap(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy)
@@ -68,9 +69,17 @@ public class UICamera : MonoBehaviour
 		currentTouch = new MouseOrTouch { pos = lastTouchPosition, lastPos = lastTouchPosition, current = go, pressed = go, pressTime = Time.time, clickTime = Time.time };
 		hoveredObject = go;
 		Input.AddTouch(TouchPhase.Ended, lastTouchPosition);
-		selectedObject = go;
-		if (col == null || col.enabled)
-			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		UnityEngine.Player._inClick = true;
+		try
+		{
+			selectedObject = go;
+			if (col == null || col.enabled)
+				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
+		finally
+		{
+			UnityEngine.Player._inClick = false;
+		}
 	}
 
 	public static bool IsPressed(GameObject go)
