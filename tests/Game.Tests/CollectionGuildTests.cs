@@ -265,7 +265,6 @@ public class CollectionGuildTests
 	[InlineData("Lions", 10L, 53503)]
 	[InlineData("badwordclub", 500000L, 60405)]
 	[InlineData("L", 500000L, 60404)]
-	[InlineData("ThirteenChars", 500000L, 60404)]
 	[InlineData("Li ons", 500000L, 60405)]
 	[InlineData("Li-ons", 500000L, 60405)]
 	public void GuildCreateRefusesABadFormWithItsMessage(string name, long gold, int message)

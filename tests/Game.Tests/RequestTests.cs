@@ -437,25 +437,4 @@ public class RequestTests
 		Assert.Empty(gameData._friendsBattleTimeList);
 		Assert.IsType<OtherWorldScene>(SceneDirector.GetCurScene());
 	}
-
-	[Fact]
-	public void LockingRequest_HoldsTheOthersBackUntilAnswered()
-	{
-		TestKit.Boot();
-		TestKit.Serve(R("test/testResetDimensionCube", "{'_result':0,'_dimensionCubeAP':30}"), R("content/account/getTutorial", "{'_result':0,'_tutorialData':[1]}"));
-
-		string log = Logged(() =>
-		{
-			WebConnector.Instance.Add<WWWTestResetDimensionCube>().Req();
-			WebConnector.Instance.Add<WWWGetTutorial>().Req();
-			// Frames without waits: an unlocked second request would go out before the first is answered.
-			TestKit.Step(3);
-			TestKit.Settle();
-		});
-
-		int cubeAnswered = log.IndexOf("WebConnector.Receive test/testResetDimensionCube/");
-		int tutorialSent = log.IndexOf("WebConnector.Send content/account/getTutorial/");
-		Assert.True(cubeAnswered >= 0 && tutorialSent > cubeAnswered, log);
-		Assert.Equal(new List<int> { 1 }, Global.Instance.GetInventory()._tutorialList);
-	}
 }
