@@ -642,8 +642,7 @@ public class Inventory
 	}
 
 	/// <summary>
-	/// True when the alchemy facility stands idle (no production _period set and enabled): the town
-	/// then shows its NotWorking marker.
+	/// True while the alchemy facility's work is running (enabled, with a production _period set).
 	/// </summary>
 	public bool CheckFacilityAlchemyWorking(int facilityId)
 	{
@@ -651,7 +650,7 @@ public class Inventory
 		if (null == town)
 			return false;
 
-		return false == (town._isEnable && 0 < town._period);
+		return town._isEnable && 0 < town._period;
 	}
 
 	/// <summary>

@@ -199,6 +199,7 @@ public class PopupOption : PopupBase
 		if (this._curLanguage != curlang)
 		{
 			Option.SetLanguage(curlang);
+			this._curLanguage = curlang;
 		}
 
 		if (TableManager.Instance.GetGameConfig("LABEL_USERCODE") == "1")

@@ -109,6 +109,10 @@ public class PopupShopTownThema : PopupBase
 			label = stateTransform.Find("Cost").Find("Label").GetComponent<UILabel>();
 			label.text = string.Format(TableManager.String(52312), thema._needItemValue);
 		}
+
+		// The selected entry's buttons follow its ownership; the selection itself stays.
+		if (townThemaId == _curSelectThemaId)
+			UpdateSelect(_curSelectThemaId);
 	}
 
 	public void UpdateSelect(int select)

@@ -76,7 +76,7 @@ public class TownTests
 		Assert.True(pub.Find("Reward").gameObject.activeSelf);
 		Assert.True(pub.Find("New").gameObject.activeSelf);
 		Assert.Equal(1, Slot(scene, 5).Find("5/Reward/IconPosition").childCount);
-		Assert.False(Slot(scene, 5).Find("5/NotWorking").gameObject.activeSelf);
+		Assert.True(Slot(scene, 5).Find("5/NotWorking").gameObject.activeSelf);
 		Assert.True(Slot(scene, 6).Find("6/NoVisitor").gameObject.activeSelf);
 		Assert.False(Slot(scene, 3).Find("3/Reward").gameObject.activeSelf);
 		Assert.Equal(UISprite.Flip.Horizontally, Slot(scene, 3).Find("3/Icon").GetComponent<UISprite>().flip);
