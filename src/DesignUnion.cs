@@ -8,11 +8,6 @@ public class DesignUnion
     /// </summary>
     public enum Condition
     {
-        None = 0,
         Establish_UnionCount = 1,
     }
-
-    public int _index;
-    public int _name;           // string id
-    public Condition _condition;
 }

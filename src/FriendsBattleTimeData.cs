@@ -6,7 +6,6 @@ using System;
 [Serializable]
 public class FriendsBattleTimeData
 {
-    public int _friendUserId;
     public System.DateTime _battleTime;
     public double _battleTimeDouble;
 }

@@ -7,5 +7,4 @@ using System;
 public class GetFacilityThemaOutPutData
 {
 	public int _facilityThemaId;
-	public int _facilityId;
 }

@@ -7,8 +7,6 @@ using System;
 public class GetMonsterPramOutPutData
 {
     public long _idx;
-    public int _monsterId;
-    public short _level;
     public System.DateTime _firstmetTime;
     public double _firstmetTimeDouble;
 }

@@ -21,12 +21,6 @@ public class PopupMail : PopupBase
 	public eTab _curTab = eTab.eNormal;
 	public bool _isWaitStorage = false;
 
-	public void InitPopup( eTab tab )
-	{
-		_curTab = tab;
-		UpdateInfo();
-	}
-
 	/// <summary>
 	/// A page of count entries for tab has been stored.
 	/// </summary>

@@ -213,23 +213,6 @@ public class PopupManager
 	}
 
 	/// <summary>
-	/// The topmost open popup, or null.
-	/// </summary>
-	public GameObject GetTopPopup()
-	{
-		Refresh();
-		if (_popupList.Count < 1)
-			return null;
-		return _popupList[_popupList.Count - 1]._obj;
-	}
-
-	public int GetPopupCount()
-	{
-		Refresh();
-		return _popupList.Count;
-	}
-
-	/// <summary>
 	/// The back key: the topmost popup handles it. true = handled.
 	/// </summary>
 	public bool BackKey()

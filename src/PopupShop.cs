@@ -19,11 +19,6 @@ public class PopupShop : PopupBase
 
 	private Tab _curTab = Tab.TabCash;
 
-	public void InitPopup(Tab tab = Tab.TabCash)
-	{
-		ChangeTab(tab);
-	}
-
 	public void ChangeTab(Tab tab)
 	{
 		_curTab = tab;

@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class PopupShopSpecial : PopupBase
 {
-	public void InitPopup()
-	{
-		UpdateList();
-	}
-
 	/// <summary>
 	/// Rebuilds the cards (purchase counts or the camp ticket changed).
 	/// </summary>

@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class PopupTitleNameSetting : PopupBase
 {
-	public void InitPopup()
-	{
-		UpdateInfo();
-	}
-
 	public void UpdateInfo()
 	{
 		DesignTitle design = TableManager.Instance.GetTitle( Global.Instance._GameData._titleId );

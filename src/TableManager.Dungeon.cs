@@ -130,13 +130,6 @@ public partial class TableManager
         return design;
     }
 
-    public DesignWorld GetDesignWorld(int id)
-    {
-        DesignWorld design = null;
-        _dicDesignWorld.TryGetValue(id, out design);
-        return design;
-    }
-
     // The worlds where exploring can find this dungeon, by world id.
     public Dictionary<int, DesignWorld> GetExploreDungeonFromDungeonIdToWorldList(int dungeonId)
     {

@@ -28,15 +28,6 @@ public class UnionManager
     public Dictionary<DesignUnion.Condition, int> _progressCount = new Dictionary<DesignUnion.Condition, int>();
     public int _guardPostCount = 0;
 
-    public void Init()
-    {
-        _callGetUnion = false;
-        _unionList.Clear();
-        _establishedList.Clear();
-        _progressCount.Clear();
-        _guardPostCount = 0;
-    }
-
     public void setUnionListData(List<UnionDataParam> list)
     {
         foreach (UnionDataParam data in list)
@@ -62,11 +53,6 @@ public class UnionManager
         }
     }
 
-    public UnionDataParam GetUnion(int unionId)
-    {
-        return _unionList.Find(x => x._unionId == unionId);
-    }
-
     /// <summary>
     /// Rebuilds the established list from the stored unions.
     /// </summary>
@@ -86,13 +72,6 @@ public class UnionManager
     public void SendFixProgressCount(DesignUnion.Condition condition, int target, int count)
     {
         _progressCount[condition] = count;
-    }
-
-    public int GetProgressCount(DesignUnion.Condition condition)
-    {
-        int count = 0;
-        _progressCount.TryGetValue(condition, out count);
-        return count;
     }
 
     public void CheckGuardPostCount()

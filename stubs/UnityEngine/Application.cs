@@ -14,17 +14,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return _platform; } }
 		public static bool isMobilePlatform { get { return _isMobilePlatform; } }
 		public static bool isEditor { get { return _isEditor; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isFocused { get { return true; } }
-		public static string version { get; private set; } = "1.0.0";
-		public static string productName { get { return "Game"; } }
-		public static string companyName { get { return "Company"; } }
-		public static string identifier { get { return "com.company.game"; } }
-		public static string bundleIdentifier { get { return identifier; } }
-		public static string unityVersion { get { return "2018.4.0f1"; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static SystemLanguage systemLanguage
 		{
@@ -42,20 +32,6 @@ namespace UnityEngine
 				Directory.CreateDirectory(dir);
 				return dir;
 			}
-		}
-
-		public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-
-		public static void OpenURL(string url)
-		{
-			Debug.Log("Application.OpenURL: " + url);
-		}
-
-		public static void Quit()
-		{
-			Debug.Log("Application.Quit");
 		}
 
 		// Tests pose as a device or the editor; Player.Reset puts back the desktop defaults.
@@ -139,12 +115,5 @@ namespace UnityEngine
 				default: return SystemLanguage.Unknown;
 			}
 		}
-	}
-
-	public enum NetworkReachability
-	{
-		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
-		ReachableViaLocalAreaNetwork = 2
 	}
 }

@@ -22,10 +22,5 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return _enabled && !ReferenceEquals(_gameObject, null) && _gameObject.activeInHierarchy; }
-		}
 	}
 }

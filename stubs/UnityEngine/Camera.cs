@@ -4,14 +4,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public float orthographicSize = 5f;
-		public bool orthographic;
 		public float depth;
-		public int cullingMask = -1;
-		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
 		public static Camera main
 		{
@@ -37,18 +30,5 @@ namespace UnityEngine
 				return made.AddComponent<Camera>();
 			}
 		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-		public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
-	}
-
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		Color = 2,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
 	}
 }

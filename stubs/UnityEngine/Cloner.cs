@@ -10,15 +10,6 @@ namespace UnityEngine
 	{
 		private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-		internal static Transform TransformOf(Object o)
-		{
-			GameObject go = o as GameObject;
-			if (!ReferenceEquals(go, null))
-				return go.transform;
-			Component c = o as Component;
-			return ReferenceEquals(c, null) ? null : c.transform;
-		}
-
 		internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
 		{
 			if (Object.IsNull(original))

@@ -20,12 +20,6 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
-		}
-
 		internal GameObject(string name, bool live)
 		{
 			base.name = name;
@@ -41,10 +35,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
 
 		public bool activeSelf { get { return _activeSelf; } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public bool activeInHierarchy
 		{
@@ -154,16 +146,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in _components)
-			{
-				if (c.GetType().Name == type)
-					return c;
-			}
-			return null;
-		}
-
 		public T GetComponent<T>()
 		{
 			foreach (Component c in _components)
@@ -172,34 +154,6 @@ namespace UnityEngine
 					return (T)(object)c;
 			}
 			return default(T);
-		}
-
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = GetComponent<T>();
-			return component != null;
-		}
-
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in _components)
-			{
-				if (c is T)
-					list.Add((T)(object)c);
-			}
-			return list.ToArray();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in _components)
-			{
-				if (type.IsInstanceOfType(c))
-					list.Add(c);
-			}
-			return list.ToArray();
 		}
 
 		public T GetComponentInChildren<T>()
@@ -211,18 +165,6 @@ namespace UnityEngine
 		{
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
-		}
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			GatherInChildren(this, type, includeInactive, list);
-			return list.Count > 0 ? list[0] : null;
 		}
 
 		public T[] GetComponentsInChildren<T>()
@@ -238,12 +180,6 @@ namespace UnityEngine
 			for (int i = 0; i < list.Count; i++)
 				result[i] = (T)(object)list[i];
 			return result;
-		}
-
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-		{
-			result.Clear();
-			result.AddRange(GetComponentsInChildren<T>(includeInactive));
 		}
 
 		private static void GatherInChildren(GameObject go, Type type, bool includeInactive, List<Component> list)
@@ -275,28 +211,6 @@ namespace UnityEngine
 					return c;
 			}
 			return default(T);
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = _transform; !ReferenceEquals(t, null); t = t._parent)
-			{
-				if (!includeInactive && !t._gameObject.activeInHierarchy)
-					continue;
-				list.AddRange(t._gameObject.GetComponents<T>());
-			}
-			return list.ToArray();
-		}
-
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options)
@@ -352,32 +266,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Player.LiveObjects())
-			{
-				if (go.activeInHierarchy && go.tag == tag)
-					return go;
-			}
-			return null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return FindWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Player.LiveObjects())
-			{
-				if (go.activeInHierarchy && go.tag == tag)
-					list.Add(go);
-			}
-			return list.ToArray();
 		}
 	}
 

@@ -11,12 +11,6 @@ namespace UnityEngine
 		private static readonly HashSet<KeyCode> _keys = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return _touches.Count; } }
-		public static Touch[] touches { get { return _touches.ToArray(); } }
-		public static bool touchSupported { get { return true; } }
-		public static bool multiTouchEnabled { get; set; }
-		public static Vector3 mousePosition { get; set; }
-		public static bool anyKey { get { return _keys.Count > 0 || _touches.Count > 0; } }
-		public static bool anyKeyDown { get { return anyKey; } }
 
 		public static Touch GetTouch(int index)
 		{
@@ -28,35 +22,10 @@ namespace UnityEngine
 			return _keys.Contains(key);
 		}
 
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return _keys.Contains(key);
-		}
-
-		public static bool GetKey(KeyCode key)
-		{
-			return _keys.Contains(key);
-		}
-
-		public static bool GetMouseButtonDown(int button)
-		{
-			return button == 0 && _touches.Count > 0 && _touches[0].phase == TouchPhase.Began;
-		}
-
-		public static bool GetMouseButtonUp(int button)
-		{
-			return button == 0 && _touches.Count > 0 && _touches[0].phase == TouchPhase.Ended;
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && _touches.Count > 0;
-		}
-
 		// A touch reported during the next frame.
-		internal static void AddTouch(TouchPhase phase, Vector2 position)
+		internal static void AddTouch(TouchPhase phase)
 		{
-			_pendingTouches.Add(new Touch { fingerId = _pendingTouches.Count, phase = phase, position = position, tapCount = 1 });
+			_pendingTouches.Add(new Touch { phase = phase });
 		}
 
 		internal static void PressKey(KeyCode key)
@@ -91,20 +60,12 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
 	public enum TouchPhase
 	{
-		Began = 0,
 		Moved = 1,
-		Stationary = 2,
 		Ended = 3,
-		Canceled = 4
 	}
 }

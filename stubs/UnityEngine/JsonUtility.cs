@@ -65,11 +65,6 @@ namespace UnityEngine
 			return JsonConvert.DeserializeObject(json, type, _settings);
 		}
 
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			JsonConvert.PopulateObject(json, objectToOverwrite, _settings);
-		}
-
 		public static string ToJson(object obj)
 		{
 			return ToJson(obj, false);

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -67,22 +66,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static object CallForResult(MonoBehaviour mb, string name, object arg)
-		{
-			MethodInfo m = FindMethod(mb.GetType(), name, arg == null ? 0 : 1);
-			if (m == null)
-				return null;
-			try
-			{
-				return m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
-			}
-			catch (TargetInvocationException e)
-			{
-				ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw();
-				return null;
-			}
-		}
-
 		// A component on an active live object: Awake once, then OnEnable when enabled.
 		internal static void Activate(Component c)
 		{
@@ -115,7 +98,6 @@ namespace UnityEngine
 				return;
 			if (mb._awakened && mb._enabled && mb._gameObject.activeInHierarchy)
 				Call(mb, "OnDisable");
-			Player.StopAllCoroutines(mb);
 			if (destroying && mb._awakened)
 				Call(mb, "OnDestroy");
 		}
@@ -142,7 +124,6 @@ namespace UnityEngine
 							continue;
 						if (mb._awakened && mb._enabled)
 							Call(mb, "OnDisable");
-						Player.StopAllCoroutines(mb);
 					}
 				}
 			}

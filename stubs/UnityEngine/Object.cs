@@ -1,6 +1,4 @@
 // Stand-in for Unity's UnityEngine.Object (engine not included).
-using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -13,13 +11,6 @@ namespace UnityEngine
 		{
 			get { return _name; }
 			set { _name = value; }
-		}
-
-		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID()
-		{
-			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		}
 
 		public override string ToString()
@@ -44,11 +35,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b)
 		{
 			return !(a == b);
-		}
-
-		public static implicit operator bool(Object o)
-		{
-			return !IsNull(o);
 		}
 
 		public override bool Equals(object other)
@@ -85,11 +71,6 @@ namespace UnityEngine
 			DestroyNow(obj);
 		}
 
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyNow(obj);
-		}
-
 		internal static void DestroyNow(Object obj)
 		{
 			if (IsNull(obj))
@@ -116,120 +97,9 @@ namespace UnityEngine
 			obj._destroyed = true;
 		}
 
-		public static void DontDestroyOnLoad(Object target)
-		{
-			// There are no scene loads in the stand-in: every object stays until destroyed.
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original, null, false);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Clone(original, parent, false);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Cloner.Clone(original, parent, instantiateInWorldSpace);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Cloner.Clone(original, null, false);
-			Transform t = Cloner.TransformOf(o);
-			if (!ReferenceEquals(t, null))
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return o;
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			Object o = Cloner.Clone(original, parent, false);
-			Transform t = Cloner.TransformOf(o);
-			if (!ReferenceEquals(t, null))
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return o;
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Clone(original, null, false);
 		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, false);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, worldPositionStays);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (GameObject go in Player.LiveObjects())
-			{
-				if (!go.activeInHierarchy)
-					continue;
-				Component c = go.GetComponent(type);
-				if (!IsNull(c))
-					return c;
-			}
-			return null;
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> list = new List<T>();
-			foreach (GameObject go in Player.LiveObjects())
-			{
-				if (!go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.GetComponents<Component>())
-				{
-					if (c is T)
-						list.Add((T)(object)c);
-				}
-			}
-			return list.ToArray();
-		}
-	}
-
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 }

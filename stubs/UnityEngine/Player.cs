@@ -1,6 +1,4 @@
 // Stand-in for Unity's player loop (engine not included): the host and tests drive frames through it.
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,18 +10,16 @@ namespace UnityEngine
 			public MonoBehaviour target;
 			public string method;
 			public float due;
-			public float repeat;
 			public long order;
 		}
 
 		private static readonly List<GameObject> _objects = new List<GameObject>();
 		private static readonly List<InvokeEntry> _invokes = new List<InvokeEntry>();
-		private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		private static readonly List<KeyValuePair<Object, float>> _destroys = new List<KeyValuePair<Object, float>>();
 		private static long _invokeOrder;
 		internal static bool _inClick;
 
-		// Runs one frame of the given length: Start, Update, due Invokes, coroutines, LateUpdate.
+		// Runs one frame of the given length: Start, Update, due Invokes, LateUpdate.
 		public static void Step(float seconds)
 		{
 			Time.Advance(seconds);
@@ -76,7 +72,6 @@ namespace UnityEngine
 			}
 
 			RunInvokes();
-			RunCoroutines();
 
 			foreach (MonoBehaviour mb in behaviours)
 			{
@@ -87,7 +82,7 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		// Destroys every object and clears pending invokes, coroutines, input and time.
+		// Destroys every object and clears pending invokes, input and time.
 		public static void Reset()
 		{
 			foreach (GameObject go in LiveObjects())
@@ -99,7 +94,6 @@ namespace UnityEngine
 				go.DestroyHierarchy();
 			_objects.Clear();
 			_invokes.Clear();
-			_coroutines.Clear();
 			_destroys.Clear();
 			Time.ResetTime();
 			Input.ResetInput();
@@ -147,7 +141,6 @@ namespace UnityEngine
 			if (ReferenceEquals(mb, null))
 				return;
 			_invokes.RemoveAll(e => ReferenceEquals(e.target, mb));
-			StopAllCoroutines(mb);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float when)
@@ -155,19 +148,9 @@ namespace UnityEngine
 			_destroys.Add(new KeyValuePair<Object, float>(obj, when));
 		}
 
-		internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string method, float delay)
 		{
-			_invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.time + delay, repeat = repeat, order = _invokeOrder++ });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour mb, string method)
-		{
-			_invokes.RemoveAll(e => ReferenceEquals(e.target, mb) && (method == null || e.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return _invokes.Exists(e => ReferenceEquals(e.target, mb) && (method == null || e.method == method));
+			_invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.time + delay, order = _invokeOrder++ });
 		}
 
 		private static void RunInvokes()
@@ -178,112 +161,11 @@ namespace UnityEngine
 			{
 				if (!_invokes.Contains(e))
 					continue;
-				if (e.repeat > 0f)
-					e.due += e.repeat;
-				else
-					_invokes.Remove(e);
+				_invokes.Remove(e);
 				if (e.target._destroyed)
 					continue;
 				if (!Lifecycle.Call(e.target, e.method))
 					Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
-			}
-		}
-
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
-		{
-			if (routine == null)
-			{
-				Debug.LogError("StartCoroutine: the routine is null");
-				return null;
-			}
-			if (!mb._gameObject.activeInHierarchy)
-			{
-				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
-				return null;
-			}
-			Coroutine co = new Coroutine { _owner = mb, _routine = routine };
-			_coroutines.Add(co);
-			Advance(co);
-			return co;
-		}
-
-		private static void Advance(Coroutine co)
-		{
-			co._waitFor = null;
-			co._resumeTime = 0f;
-			try
-			{
-				if (!co._routine.MoveNext())
-				{
-					Finish(co);
-					return;
-				}
-			}
-			catch (Exception e)
-			{
-				Debug.LogException(e);
-				Finish(co);
-				return;
-			}
-			object y = co._routine.Current;
-			co._resumeFrame = Time.frameCount + 1;
-			if (y is WaitForSeconds)
-				co._resumeTime = Time.time + ((WaitForSeconds)y)._seconds;
-			else if (y is Coroutine)
-				co._waitFor = y;
-			else if (y is CustomYieldInstruction)
-				co._waitFor = y;
-			else if (y is IEnumerator)
-				co._waitFor = StartCoroutine(co._owner, (IEnumerator)y);
-		}
-
-		private static void Finish(Coroutine co)
-		{
-			co._done = true;
-			_coroutines.Remove(co);
-		}
-
-		private static bool Ready(Coroutine co)
-		{
-			Coroutine inner = co._waitFor as Coroutine;
-			if (inner != null)
-				return inner._done;
-			CustomYieldInstruction custom = co._waitFor as CustomYieldInstruction;
-			if (custom != null)
-				return !custom.keepWaiting;
-			return Time.frameCount >= co._resumeFrame && Time.time >= co._resumeTime;
-		}
-
-		private static void RunCoroutines()
-		{
-			foreach (Coroutine co in _coroutines.ToArray())
-			{
-				if (co._done || !_coroutines.Contains(co))
-					continue;
-				if (co._owner._destroyed || !co._owner._gameObject.activeInHierarchy)
-					continue;
-				if (Ready(co))
-					Advance(co);
-			}
-		}
-
-		internal static void StopCoroutine(MonoBehaviour mb, IEnumerator routine, Coroutine coroutine, string method)
-		{
-			foreach (Coroutine co in _coroutines.ToArray())
-			{
-				if (!ReferenceEquals(co._owner, mb))
-					continue;
-				if ((routine != null && ReferenceEquals(co._routine, routine)) || (coroutine != null && ReferenceEquals(co, coroutine)) || (method != null && co._methodName == method))
-					Finish(co);
-			}
-		}
-
-		internal static void StopAllCoroutines(MonoBehaviour mb)
-		{
-			foreach (Coroutine co in _coroutines.ToArray())
-			{
-				if (ReferenceEquals(co._owner, mb))
-					Finish(co);
 			}
 		}
 	}

@@ -17,11 +17,6 @@ namespace UnityEngine
 			return Load(path, typeof(T)) as T;
 		}
 
-		public static Object Load(string path)
-		{
-			return Load(path, typeof(Object));
-		}
-
 		// A prefab gives a fresh template each call; Instantiate or NGUITools.AddChild makes a live copy.
 		public static Object Load(string path, Type systemTypeInstance)
 		{
@@ -54,21 +49,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static void UnloadAsset(Object assetToUnload)
-		{
-		}
-
-		public static AsyncOperation UnloadUnusedAssets()
-		{
-			return new AsyncOperation();
-		}
-	}
-
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }

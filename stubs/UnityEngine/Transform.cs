@@ -23,19 +23,7 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (!ReferenceEquals(t._parent, null))
-					t = t._parent;
-				return t;
-			}
-		}
-
 		public int childCount { get { return _children.Count; } }
-		public bool hasChanged { get; set; }
 
 		public Vector3 position
 		{
@@ -56,29 +44,6 @@ namespace UnityEngine
 		public Vector3 lossyScale
 		{
 			get { return ReferenceEquals(_parent, null) ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
-		}
-
-		public Quaternion rotation
-		{
-			get { return localRotation; }
-			set { localRotation = value; }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 eulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
 		}
 
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -130,80 +95,9 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild(string n)
-		{
-			return Find(n);
-		}
-
 		public Transform GetChild(int index)
 		{
 			return _children[index];
-		}
-
-		public int GetChildCount()
-		{
-			return _children.Count;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in _children.ToArray())
-				child.SetParent(null);
-		}
-
-		public int GetSiblingIndex()
-		{
-			return ReferenceEquals(_parent, null) ? 0 : _parent._children.IndexOf(this);
-		}
-
-		public void SetSiblingIndex(int index)
-		{
-			if (ReferenceEquals(_parent, null))
-				return;
-			List<Transform> list = _parent._children;
-			list.Remove(this);
-			if (index < 0) index = 0;
-			if (index > list.Count) index = list.Count;
-			list.Insert(index, this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
-		}
-
-		public void SetAsLastSibling()
-		{
-			SetSiblingIndex(int.MaxValue);
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; !ReferenceEquals(t, null); t = t._parent)
-			{
-				if (ReferenceEquals(t, p))
-					return true;
-			}
-			return false;
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			localPosition += translation;
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			localPosition += new Vector3(x, y, z);
-		}
-
-		public void Rotate(Vector3 eulers)
-		{
-			localRotation = Quaternion.Euler(localRotation.eulerAngles + eulers);
-		}
-
-		public void LookAt(Transform target)
-		{
 		}
 
 		// Enumerates a snapshot of the children, so a loop may destroy or move them.

@@ -7,32 +7,16 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : IDisposable
 	{
 		private static readonly HttpClient _client = new HttpClient();
 
 		private readonly Task _task;
 		private byte[] _bytes = new byte[0];
 		private string _error;
-		private Dictionary<string, string> _responseHeaders = new Dictionary<string, string>();
-
-		public string url { get; private set; }
-
-		public WWW(string url) : this(url, null, null)
-		{
-		}
-
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
-		{
-		}
-
-		public WWW(string url, byte[] postData) : this(url, postData, null)
-		{
-		}
 
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
-			this.url = url;
 			_task = Send(url, postData, headers);
 		}
 
@@ -60,11 +44,6 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await _client.SendAsync(request).ConfigureAwait(false))
 				{
 					byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					Dictionary<string, string> rh = new Dictionary<string, string>();
-					rh["STATUS"] = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
-						rh[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-					_responseHeaders = rh;
 					_bytes = body;
 					if (!response.IsSuccessStatusCode)
 						_error = (int)response.StatusCode + " " + response.ReasonPhrase;
@@ -77,12 +56,7 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return _task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return isDone ? _error : null; } }
-		public byte[] bytes { get { return isDone ? _bytes : new byte[0]; } }
-		public int bytesDownloaded { get { return bytes.Length; } }
-		public Dictionary<string, string> responseHeaders { get { return isDone ? _responseHeaders : new Dictionary<string, string>(); } }
 
 		public string text
 		{
@@ -93,18 +67,6 @@ namespace UnityEngine
 				int skip = _bytes.Length >= 3 && _bytes[0] == 0xEF && _bytes[1] == 0xBB && _bytes[2] == 0xBF ? 3 : 0;
 				return Encoding.UTF8.GetString(_bytes, skip, _bytes.Length - skip);
 			}
-		}
-
-		public override bool keepWaiting { get { return !isDone; } }
-
-		public static string EscapeURL(string s)
-		{
-			return Uri.EscapeDataString(s ?? "");
-		}
-
-		public static string UnEscapeURL(string s)
-		{
-			return Uri.UnescapeDataString(s ?? "");
 		}
 
 		public void Dispose()

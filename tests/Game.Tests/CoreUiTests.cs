@@ -68,12 +68,12 @@ public class CoreUiTests
 		Assert.Empty(answers);
 		PopupDeleteObjectConfirm second = PopupManager.Instance.GetPopupScript<PopupDeleteObjectConfirm>(PopupManager.PopupType.DeleteObjectConfirm);
 		Assert.NotNull(second);
-		Assert.Equal(1, PopupManager.Instance.GetPopupCount());
+		Assert.Equal(1, TestKit.PopupCount());
 		Assert.Equal(new[] { TableManager.String(63305) }, GridTexts(second));
 
 		TestKit.Tap("Yes");
 		Assert.Equal(new[] { true }, answers);
-		Assert.Equal(0, PopupManager.Instance.GetPopupCount());
+		Assert.Equal(0, TestKit.PopupCount());
 	}
 
 	[Fact]
@@ -89,7 +89,7 @@ public class CoreUiTests
 		ShowDelete(answers.Add, CheckDeleteObject.eCheckType.leader);
 		PopupDeleteObjectConfirm leader = PopupManager.Instance.GetPopupScript<PopupDeleteObjectConfirm>(PopupManager.PopupType.DeleteObjectConfirm);
 		Assert.Equal(new[] { TableManager.String(63305) }, GridTexts(leader));
-		Assert.Equal(1, PopupManager.Instance.GetPopupCount());
+		Assert.Equal(1, TestKit.PopupCount());
 
 		TestKit.Tap("Close");
 		Assert.Equal(new[] { true, false }, answers);
@@ -116,25 +116,25 @@ public class CoreUiTests
 		GameObject first = PopupManager.Instance.Show<PopupDeleteObjectConfirm>(PopupManager.PopupType.DeleteObjectConfirm).gameObject;
 		GameObject second = PopupManager.Instance.Show<PopupDeleteObjectConfirm>(PopupManager.PopupType.DeleteObjectConfirm, Define.PopupAnimation.Open, true).gameObject;
 
-		Assert.Equal(3, PopupManager.Instance.GetPopupCount());
+		Assert.Equal(3, TestKit.PopupCount());
 		Assert.Same(second, PopupManager.Instance.GetPopup(PopupManager.PopupType.DeleteObjectConfirm));
-		Assert.Same(second, PopupManager.Instance.GetTopPopup());
+		Assert.Same(second, TestKit.TopPopup());
 
 		// Without the allowance a new one replaces the open one of its type.
 		GameObject third = PopupManager.Instance.Show<PopupDeleteObjectConfirm>(PopupManager.PopupType.DeleteObjectConfirm).gameObject;
 		Assert.True(second == null);
-		Assert.Same(third, PopupManager.Instance.GetTopPopup());
+		Assert.Same(third, TestKit.TopPopup());
 
 		PopupManager.Instance.Close(PopupManager.PopupType.DeleteObjectConfirm, Define.PopupAnimation.Close);
 		PopupManager.Instance.Close(PopupManager.PopupType.DeleteObjectConfirm, Define.PopupAnimation.Close);
 		Assert.True(first == null);
-		Assert.Same(data.gameObject, PopupManager.Instance.GetTopPopup());
+		Assert.Same(data.gameObject, TestKit.TopPopup());
 
 		// The back key presses the topmost popup's Close.
 		SceneDirector.Instance.InitSceneDirector();
 		UnityEngine.Player.PressBack();
 		TestKit.Step(2);
-		Assert.Equal(0, PopupManager.Instance.GetPopupCount());
+		Assert.Equal(0, TestKit.PopupCount());
 	}
 
 	[Fact]
@@ -156,7 +156,7 @@ public class CoreUiTests
 		MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, "plain");
 		Assert.Null(TestKit.Find("Close"));
 		TestKit.Tap("Yes");
-		Assert.Null(PopupManager.Instance.GetTopPopup());
+		Assert.Null(TestKit.TopPopup());
 	}
 
 	[Fact]

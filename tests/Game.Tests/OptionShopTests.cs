@@ -248,13 +248,16 @@ public class OptionShopTests
 		return null;
 	}
 
-	// Any active label showing this text (toasts included).
+	// Any active label showing this text in the popups, the toasts or the scene.
 	private static GameObject FindText(string text)
 	{
-		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
+		foreach (GameObject root in new[] { GameObject.Find("PopupRoot"), GameObject.Find("InstanceMsg"), SceneDirector.GetCurScene()?._root })
 		{
-			if (label.gameObject.activeInHierarchy && label.text == text)
-				return label.gameObject;
+			foreach (UILabel label in root != null ? root.GetComponentsInChildren<UILabel>() : new UILabel[0])
+			{
+				if (label.text == text)
+					return label.gameObject;
+			}
 		}
 		return null;
 	}

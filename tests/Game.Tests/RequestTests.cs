@@ -109,7 +109,7 @@ public class RequestTests
 		TestKit.Serve(R("content/camp/getTicketCamp", "{'_result':0,'_endTimeDouble':" + (long)Ms(DateTime.UtcNow.AddHours(9).AddSeconds(90)) + "}"));
 		SceneDirector.ChangeScene("World");
 		PopupShop shop = PopupManager.Instance.Show<PopupShop>(PopupManager.PopupType.Shop);
-		shop.InitPopup();
+		shop.ChangeTab(PopupShop.Tab.TabCash);
 		shop.GetComponentsInChildren<UILabel>().First(l => l.name == "Name").text = "stale";
 		Global.Instance._GameData._gold = 777;
 
@@ -141,7 +141,8 @@ public class RequestTests
 
 		// The next auction page is asked against the same inquiry time and appended.
 		PopupMail mail = PopupManager.Instance.Show<PopupMail>(PopupManager.PopupType.Mail);
-		mail.InitPopup(PopupMail.eTab.eAuction);
+		mail._curTab = PopupMail.eTab.eAuction;
+		mail.UpdateInfo();
 		mail._isWaitStorage = true;
 		TestKit.Serve(R("content/Storage/getStorage", "{'_result':0,'_type':1,'_normalStorageCount':40,'_auctionStorageCount':5,'_listData':[{'_idx':24,'_type':1},{'_idx':25,'_type':1}]}"));
 		WWWGetStorage page = WebConnector.Instance.Add<WWWGetStorage>();
@@ -181,7 +182,6 @@ public class RequestTests
 	public void OtherWorld_TileTradeCenterAndTestTile_KeepCityGuardPostAndTiles()
 	{
 		TestKit.Boot();
-		UnionManager.Instance.Init();
 		TestKit.Serve(
 			R("content/otherworld/GetTile", "{'_result':0,'_cityInfo':{'_idx':40,'_worldId':3,'_cityId':4,'_isNew':true},'_guardpost':{'_idx':9,'_worldId':3,'_cityId':4},"
 				+ "'_list':[{'_idx':1,'_worldId':3,'_cityId':4,'_state':1},{'_idx':2,'_worldId':3,'_cityId':4,'_state':1}]}"),
@@ -218,7 +218,8 @@ public class RequestTests
 	public void Unions_FirstLoadAsksForAll_UpdatesStateAndProgress_TestUnionReplaces()
 	{
 		TestKit.Boot();
-		UnionManager.Instance.Init();
+		UnionManager.Instance._callGetUnion = false;
+		UnionManager.Instance._unionList.Clear();
 		TestKit.Serve(
 			R("content/union/getUnion", "{'_result':0,'_listData':[{'_unionId':1,'_isEstablished':true},{'_unionId':2,'_curValue':3}]}"),
 			R("test/testUnion", "{'_result':0,'_listData':[{'_unionId':2,'_curValue':5,'_isEstablished':true}]}"));
@@ -229,14 +230,14 @@ public class RequestTests
 		Assert.Contains("\"_unionId\":0", log);
 		Assert.True(UnionManager.Instance._callGetUnion);
 		Assert.Single(UnionManager.Instance._establishedList);
-		Assert.Equal(1, UnionManager.Instance.GetProgressCount(DesignUnion.Condition.Establish_UnionCount));
+		Assert.Equal(1, UnionManager.Instance._progressCount[DesignUnion.Condition.Establish_UnionCount]);
 
 		WWWGetUnion second = Send<WWWGetUnion>(r => r._inputParam._unionId = 2);
 		Assert.Equal(2, second._inputParam._unionId);
 
 		Send<WWWTestUnion>(r => r._inputParam._targetId = 2);
 		Assert.Equal(2, UnionManager.Instance._unionList.Count);
-		Assert.Equal(5, UnionManager.Instance.GetUnion(2)._curValue);
+		Assert.Equal(5, UnionManager.Instance._unionList.Find(x => x._unionId == 2)._curValue);
 		Assert.Equal(2, UnionManager.Instance.GetEstablishedUnionList().Count);
 	}
 
@@ -246,7 +247,7 @@ public class RequestTests
 		TestKit.Boot();
 		TestKit.Serve(R("content/title/titleChange", "{'_result':0,'_titleId':2}"));
 		SceneDirector.ChangeScene("World");
-		PopupManager.Instance.Show<PopupTitleNameSetting>(PopupManager.PopupType.TitleNameSetting).InitPopup();
+		PopupManager.Instance.Show<PopupTitleNameSetting>(PopupManager.PopupType.TitleNameSetting).UpdateInfo();
 		Assert.Equal(string.Empty, TestKit.Label("TitleName"));
 
 		string log = Logged(() => Send<WWWTitleChange>(r => r._inputParam._titleId = 1));
@@ -359,7 +360,6 @@ public class RequestTests
 		Inventory inventory = Global.Instance.GetInventory();
 
 		Send<WWWTestResetFriendBattleTime>();
-		Assert.Equal(77, gameData._friendsBattleTimeList.Single()._friendUserId);
 		Assert.Equal(new DateTime(1970, 1, 2), gameData._friendsBattleTimeList.Single()._battleTime);
 
 		SceneDirector.ChangeScene("World");
@@ -367,7 +367,7 @@ public class RequestTests
 		string log = Logged(() => Send<WWWTestWorld>());
 		Assert.Contains("\"_idxList\":[11]", log);
 		Assert.Equal(2, inventory._worldList.Count);
-		Assert.Equal(5, inventory._essenceList.Single()._essenceId);
+		Assert.Equal(11, inventory._essenceList.Single()._idx);
 		Assert.Equal(new List<int> { 1, 2 }, manager._changedWorldList);
 
 		Send<WWWTestMon>();

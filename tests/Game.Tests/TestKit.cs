@@ -139,6 +139,19 @@ public static class TestKit
 		return null;
 	}
 
+	// The open popups (PopupManager puts them under PopupRoot): how many, and the topmost or null.
+	public static int PopupCount()
+	{
+		GameObject root = GameObject.Find("PopupRoot");
+		return root == null ? 0 : root.transform.childCount;
+	}
+
+	public static GameObject TopPopup()
+	{
+		int count = PopupCount();
+		return count == 0 ? null : GameObject.Find("PopupRoot").transform.GetChild(count - 1).gameObject;
+	}
+
 	// The open popups, topmost first, then the scene.
 	private static List<Transform> Roots()
 	{

@@ -215,7 +215,7 @@ public class TownTests
 		TestKit.Tap("Build");
 		TestKit.Step();
 		Assert.Equal(3, Msgs().FindAll(x => x == "Not available during an expedition.").Count);
-		Assert.Equal(0, PopupManager.Instance.GetPopupCount());
+		Assert.Equal(0, TestKit.PopupCount());
 	}
 
 	[Fact]
@@ -359,7 +359,7 @@ public class TownTests
 	public void OwnedFacilityThemeIsAppliedWithChange()
 	{
 		TownScene scene = Enter(("content/Town/changeFacilityThema", "{\"_result\":0,\"_data\":{\"_idx\":101,\"_slot\":1,\"_facilityId\":1,\"_level\":2,\"_facilityThema\":102}}"));
-		Global.Instance.GetInventory().SetFacilityThema(new GetFacilityThemaOutPutData { _facilityThemaId = 102, _facilityId = 1 });
+		Global.Instance.GetInventory().SetFacilityThema(new GetFacilityThemaOutPutData { _facilityThemaId = 102 });
 		OpenPubThemes();
 		TestKit.Tap("102");
 		TestKit.Tap("Change");

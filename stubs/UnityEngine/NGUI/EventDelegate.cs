@@ -18,8 +18,6 @@ public class EventDelegate
 		private object mValue;
 
 		public Parameter() { }
-		public Parameter(UnityEngine.Object obj, string field) { this.obj = obj; this.field = field; }
-		public Parameter(object val) { mValue = val; }
 
 		public object value
 		{
@@ -39,16 +37,6 @@ public class EventDelegate
 				return p != null ? p.GetValue(obj, null) : null;
 			}
 			set { mValue = value; }
-		}
-
-		public Type type
-		{
-			get
-			{
-				if (mValue != null)
-					return mValue.GetType();
-				return ReferenceEquals(obj, null) ? typeof(void) : obj.GetType();
-			}
 		}
 
 		internal Parameter CloneFor(Dictionary<object, object> map)
@@ -75,18 +63,6 @@ public class EventDelegate
 	public EventDelegate(Callback call) { Set(call); }
 	public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
 
-	public MonoBehaviour target
-	{
-		get { return mTarget; }
-		set { mTarget = value; Clear(false); }
-	}
-
-	public string methodName
-	{
-		get { return mMethodName; }
-		set { mMethodName = value; Clear(false); }
-	}
-
 	public Parameter[] parameters
 	{
 		get
@@ -104,21 +80,6 @@ public class EventDelegate
 			if (!mCached)
 				Cache();
 			return mCachedCallback != null || (mTarget != null && mMethod != null);
-		}
-	}
-
-	public bool isEnabled
-	{
-		get
-		{
-			if (!isValid)
-				return false;
-			if (mCachedCallback != null)
-			{
-				MonoBehaviour mb = mCachedCallback.Target as MonoBehaviour;
-				return ReferenceEquals(mb, null) || mb.enabled;
-			}
-			return mTarget.enabled;
 		}
 	}
 
@@ -216,13 +177,6 @@ public class EventDelegate
 		return true;
 	}
 
-	public void Reset()
-	{
-		mTarget = null;
-		mMethodName = null;
-		Clear(true);
-	}
-
 	public override string ToString()
 	{
 		if (mTarget != null)
@@ -317,24 +271,6 @@ public class EventDelegate
 		return false;
 	}
 
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null)
-			return null;
-		EventDelegate del = new EventDelegate(callback);
-		list.Clear();
-		list.Add(del);
-		return del;
-	}
-
-	public static void Set(List<EventDelegate> list, EventDelegate del)
-	{
-		if (list == null)
-			return;
-		list.Clear();
-		list.Add(del);
-	}
-
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
 	{
 		return Add(list, callback, false);
@@ -353,53 +289,5 @@ public class EventDelegate
 		del.oneShot = oneShot;
 		list.Add(del);
 		return del;
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev)
-	{
-		Add(list, ev, ev.oneShot);
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-	{
-		if (list == null)
-			return;
-		foreach (EventDelegate d in list)
-		{
-			if (d != null && d.Equals(ev))
-				return;
-		}
-		ev.oneShot = oneShot;
-		list.Add(ev);
-	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null)
-			return false;
-		for (int i = 0; i < list.Count; i++)
-		{
-			if (list[i] != null && list[i].Equals(callback))
-			{
-				list.RemoveAt(i);
-				return true;
-			}
-		}
-		return false;
-	}
-
-	public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list == null)
-			return false;
-		for (int i = 0; i < list.Count; i++)
-		{
-			if (list[i] != null && list[i].Equals(ev))
-			{
-				list.RemoveAt(i);
-				return true;
-			}
-		}
-		return false;
 	}
 }

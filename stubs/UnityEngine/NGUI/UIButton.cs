@@ -1,39 +1,17 @@
-// Stand-in for NGUI's UIButtonColor and UIButton (NGUI not included): onClick, isEnabled and the state sprites.
+// Stand-in for NGUI's UIButtonColor and UIButton (NGUI not included): onClick, isEnabled and the normal sprite.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButtonColor : UIWidgetContainer
 {
-	public enum State { Normal, Hover, Pressed, Disabled }
-
-	public GameObject tweenTarget;
-	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
-	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
-	public Color disabledColor = Color.grey;
-	public float duration = 0.2f;
+	public enum State { Normal, Disabled }
 
 	protected State mState = State.Normal;
-
-	public State state
-	{
-		get { return mState; }
-		set { SetState(value, false); }
-	}
-
-	public virtual bool isEnabled
-	{
-		get { return enabled; }
-		set { enabled = value; }
-	}
 
 	public virtual void SetState(State state, bool instant)
 	{
 		mState = state;
 	}
-
-	public void ResetDefaultColor() { }
-
-	public void UpdateColor(bool instant) { }
 }
 
 public class UIButton : UIButtonColor
@@ -41,11 +19,6 @@ public class UIButton : UIButtonColor
 	public static UIButton current;
 
 	public List<EventDelegate> onClick = new List<EventDelegate>();
-	public bool dragHighlight;
-	public string hoverSprite;
-	public string pressedSprite;
-	public string disabledSprite;
-	public bool pixelSnap;
 
 	private string mNormalSprite;
 
@@ -53,8 +26,7 @@ public class UIButton : UIButtonColor
 	{
 		get
 		{
-			GameObject go = tweenTarget != null ? tweenTarget : gameObject;
-			return go.GetComponent<UISprite>();
+			return GetComponent<UISprite>();
 		}
 	}
 
@@ -79,7 +51,7 @@ public class UIButton : UIButtonColor
 	}
 
 	// Enabled and its collider (when it has one) enabled.
-	public override bool isEnabled
+	public bool isEnabled
 	{
 		get
 		{
@@ -108,13 +80,7 @@ public class UIButton : UIButtonColor
 		if (mNormalSprite == null)
 			mNormalSprite = normalSprite;
 		base.SetState(state, instant);
-		switch (state)
-		{
-			case State.Normal: SetSprite(mNormalSprite); break;
-			case State.Hover: SetSprite(string.IsNullOrEmpty(hoverSprite) ? mNormalSprite : hoverSprite); break;
-			case State.Pressed: SetSprite(string.IsNullOrEmpty(pressedSprite) ? mNormalSprite : pressedSprite); break;
-			case State.Disabled: SetSprite(string.IsNullOrEmpty(disabledSprite) ? mNormalSprite : disabledSprite); break;
-		}
+		SetSprite(mNormalSprite);
 	}
 
 	private void SetSprite(string sp)

@@ -3,35 +3,9 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	public class MouseOrTouch
-	{
-		public Vector2 pos;
-		public Vector2 lastPos;
-		public Vector2 delta;
-		public GameObject current;
-		public GameObject pressed;
-		public GameObject dragged;
-		public float pressTime;
-		public float clickTime;
-		public bool touchBegan = true;
-		public bool pressStarted;
-		public bool dragStarted;
-	}
-
 	public static RaycastHit lastHit;
-	public static MouseOrTouch currentTouch;
-	public static int currentTouchID = -100;
-	public static UICamera current;
-	public static Camera currentCamera;
-	public static GameObject hoveredObject;
-	public static Vector2 lastTouchPosition = Vector2.zero;
-	public static bool isDragging;
 
 	private static GameObject mSelected;
-
-	public bool useTouch = true;
-	public bool useMouse = true;
-	public bool useKeyboard = true;
 
 	public static GameObject selectedObject
 	{
@@ -62,13 +36,8 @@ public class UICamera : MonoBehaviour
 			return;
 		}
 		Collider col = go.GetComponent<Collider>();
-		Vector3 pos = go.transform.position;
-		lastHit = new RaycastHit { collider = col, point = pos };
-		lastTouchPosition = new Vector2(pos.x, pos.y);
-		currentTouchID = 0;
-		currentTouch = new MouseOrTouch { pos = lastTouchPosition, lastPos = lastTouchPosition, current = go, pressed = go, pressTime = Time.time, clickTime = Time.time };
-		hoveredObject = go;
-		Input.AddTouch(TouchPhase.Ended, lastTouchPosition);
+		lastHit = new RaycastHit { collider = col };
+		Input.AddTouch(TouchPhase.Ended);
 		UnityEngine.Player._inClick = true;
 		try
 		{
@@ -82,19 +51,9 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	public static bool IsPressed(GameObject go)
-	{
-		return currentTouch != null && currentTouch.pressed == go;
-	}
-
 	internal static void ResetState()
 	{
 		lastHit = new RaycastHit();
-		currentTouch = null;
-		currentTouchID = -100;
-		current = null;
-		hoveredObject = null;
 		mSelected = null;
-		isDragging = false;
 	}
 }

@@ -1,28 +1,14 @@
 // Stand-in for NGUI's UIInput (NGUI not included): no keyboard; Type(text) is how the host and tests enter text.
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 public class UIInput : UIWidgetContainer
 {
-	public enum Validation { None, Integer, Float, Alphanumeric, Username, Name, Filename }
-	public enum InputType { Standard, AutoCorrect, Password }
-	public enum KeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
-	public enum OnReturnKey { Default, Submit, NewLine }
-
 	public static UIInput current;
 	public static UIInput selection;
 
 	public UILabel mLabel;
-	public InputType inputType = InputType.Standard;
-	public KeyboardType keyboardType = KeyboardType.Default;
-	public OnReturnKey onReturnKey = OnReturnKey.Default;
-	public Validation validation = Validation.None;
 	public int characterLimit;
-	public string savedAs;
-	public bool hideInput;
-	public Color activeTextColor = Color.white;
-	public Color caretColor = new Color(1f, 1f, 1f, 0.8f);
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -92,15 +78,6 @@ public class UIInput : UIWidgetContainer
 		}
 	}
 
-	public int cursorPosition { get { return mValue.Length; } set { } }
-	public int selectionStart { get { return mValue.Length; } set { } }
-	public int selectionEnd { get { return mValue.Length; } set { } }
-
-	public void RemoveFocus()
-	{
-		isSelected = false;
-	}
-
 	public void UpdateLabel()
 	{
 		UILabel l = label;
@@ -142,7 +119,7 @@ public class UIInput : UIWidgetContainer
 	}
 
 	// The person types text into this input and presses return: it is selected, the text (kept to
-	// characterLimit and validation) becomes the value, onChange runs if it changed, then onSubmit.
+	// characterLimit) becomes the value, onChange runs if it changed, then onSubmit.
 	public void Type(string text)
 	{
 		isSelected = true;
@@ -152,23 +129,7 @@ public class UIInput : UIWidgetContainer
 
 	private string Validate(string text)
 	{
-		StringBuilder sb = new StringBuilder();
-		foreach (char c in text)
-		{
-			if (validation == Validation.Integer && !(char.IsDigit(c) || (c == '-' && sb.Length == 0)))
-				continue;
-			if (validation == Validation.Float && !(char.IsDigit(c) || c == '.' || (c == '-' && sb.Length == 0)))
-				continue;
-			if ((validation == Validation.Alphanumeric || validation == Validation.Username) && !char.IsLetterOrDigit(c))
-				continue;
-			if (validation == Validation.Username)
-			{
-				sb.Append(char.ToLowerInvariant(c));
-				continue;
-			}
-			sb.Append(c);
-		}
-		string result = sb.ToString();
+		string result = text;
 		if (characterLimit > 0 && result.Length > characterLimit)
 			result = result.Substring(0, characterLimit);
 		return result;

@@ -6,16 +6,9 @@ public class UIProgressBar : UIWidgetContainer
 {
 	public delegate void OnDragFinished();
 
-	public enum FillDirection { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
-
 	public static UIProgressBar current;
 
 	public OnDragFinished onDragFinished;
-	public Transform thumb;
-	public UIWidget foregroundWidget;
-	public UIWidget backgroundWidget;
-	public FillDirection fillDirection = FillDirection.LeftToRight;
-	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	protected float mValue = 1f;
@@ -23,16 +16,9 @@ public class UIProgressBar : UIWidgetContainer
 	// Setting a different value runs onChange with UIProgressBar.current set.
 	public float value
 	{
-		get
-		{
-			if (numberOfSteps > 1)
-				return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
-			return mValue;
-		}
+		get { return mValue; }
 		set { Set(value, true); }
 	}
-
-	public float alpha { get { return 1f; } set { } }
 
 	protected void Set(float input, bool notify)
 	{
@@ -54,11 +40,8 @@ public class UIProgressBar : UIWidgetContainer
 			}
 		}
 	}
-
-	public void ForceUpdate() { }
 }
 
 public class UISlider : UIProgressBar
 {
-	public float sliderValue { get { return value; } set { this.value = value; } }
 }

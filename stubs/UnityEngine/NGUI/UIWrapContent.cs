@@ -8,7 +8,6 @@ public class UIWrapContent : MonoBehaviour
 	public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
 
 	public int itemSize = 100;
-	public bool cullContent = true;
 	public int minIndex;
 	public int maxIndex;
 	public bool hideInactive;
@@ -21,17 +20,6 @@ public class UIWrapContent : MonoBehaviour
 		SortBasedOnScrollMovement();
 	}
 
-	// Items run down a vertical scroll view (real index 0, -1, -2 ... as NGUI gives) and along any other (0, 1, 2 ...).
-	private bool Horizontal
-	{
-		get
-		{
-			UIScrollView scroll = GetComponentInParent<UIScrollView>(true);
-			return scroll == null || scroll.movement == UIScrollView.Movement.Horizontal;
-		}
-	}
-
-	[ContextMenu("Sort Based on Scroll Movement")]
 	public void SortBasedOnScrollMovement()
 	{
 		mChildren.Clear();
@@ -43,26 +31,12 @@ public class UIWrapContent : MonoBehaviour
 		ResetChildPositions();
 	}
 
-	[ContextMenu("Sort Alphabetically")]
-	public void SortAlphabetically()
-	{
-		mChildren.Clear();
-		foreach (Transform t in transform)
-		{
-			if (!hideInactive || t.gameObject.activeInHierarchy)
-				mChildren.Add(t);
-		}
-		mChildren.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		ResetChildPositions();
-	}
-
 	protected virtual void ResetChildPositions()
 	{
-		bool horizontal = Horizontal;
 		for (int i = 0; i < mChildren.Count; i++)
 		{
 			Transform t = mChildren[i];
-			t.localPosition = horizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+			t.localPosition = new Vector3(i * itemSize, 0f, 0f);
 			UpdateItem(t, i);
 		}
 	}
@@ -86,7 +60,7 @@ public class UIWrapContent : MonoBehaviour
 	{
 		if (onInitializeItem == null)
 			return;
-		int realIndex = Horizontal ? index : -index;
+		int realIndex = index;
 		// a range given with the other sign (e.g. minIndex = -(n - 1), maxIndex = 0) is met as well
 		if (minIndex != maxIndex && (realIndex < minIndex || realIndex > maxIndex) && -realIndex >= minIndex && -realIndex <= maxIndex)
 			realIndex = -realIndex;

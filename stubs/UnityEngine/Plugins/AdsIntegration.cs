@@ -6,7 +6,6 @@ public class AdsIntegration
 	public enum eType
 	{
 		Cash = 0,
-		ActionPoint = 1,
 		Gold = 2,
 	}
 
