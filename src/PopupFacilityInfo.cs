@@ -8,7 +8,7 @@ public class PopupFacilityInfo : PopupBase
 	private int _facilityId;
 	private short _slot;
 
-	public void InitPopup(int facilityId, short slot)
+	public virtual void InitPopup(int facilityId, short slot)
 	{
 		_facilityId = facilityId;
 		_slot = slot;
