@@ -12,21 +12,13 @@ public partial class TableManager
 
 	public void LoadCollectionGuildTables()
 	{
-		_dicDesignCollection.Clear();
-		foreach (DesignCollection data in LoadTable<DesignCollection>("Collection"))
-			_dicDesignCollection[data._id] = data;
+		_dicDesignCollection = LoadTableDictionary("Collection", (DesignCollection data) => data._id);
 
-		_dicDesignLoginEvent.Clear();
-		foreach (DesignLoginEvent data in LoadTable<DesignLoginEvent>("LoginEvent"))
-			_dicDesignLoginEvent[data._index] = data;
+		_dicDesignLoginEvent = LoadTableDictionary("LoginEvent", (DesignLoginEvent data) => data._index);
 
-		_dicDesignGuildBossSchedule.Clear();
-		foreach (DesignGuildBossSchedule data in LoadTable<DesignGuildBossSchedule>("GuildBossSchedule"))
-			_dicDesignGuildBossSchedule[data._index] = data;
+		_dicDesignGuildBossSchedule = LoadTableDictionary("GuildBossSchedule", (DesignGuildBossSchedule data) => data._index);
 
-		_dicDesignGuildBossReward.Clear();
-		foreach (DesignGuildBossReward data in LoadTable<DesignGuildBossReward>("GuildBossReward"))
-			_dicDesignGuildBossReward[data._index] = data;
+		_dicDesignGuildBossReward = LoadTableDictionary("GuildBossReward", (DesignGuildBossReward data) => data._index);
 
 		// The first and last rows bound the fight money scale.
 		_dicDesignBossMonsterFightMoney.Clear();
@@ -38,9 +30,7 @@ public partial class TableManager
 
 		_listDesignNation = LoadTable<DesignNation>("Nation");
 
-		_dicDesignTitle.Clear();
-		foreach (DesignTitle data in LoadTable<DesignTitle>("Title"))
-			_dicDesignTitle[data._index] = data;
+		_dicDesignTitle = LoadTableDictionary("Title", (DesignTitle data) => data._index);
 	}
 
 	/// <summary>

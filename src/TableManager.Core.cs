@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -40,13 +41,31 @@ public partial class TableManager
 		return list != null ? list : new List<T>();
 	}
 
-	public void LoadTable()
+	/// <summary>
+	/// Rows of Resources/Table/tableName.json by the key each row gives.
+	/// </summary>
+	public Dictionary<TKey, T> LoadTableDictionary<TKey, T>(string tableName, Func<T, TKey> key)
+	{
+		Dictionary<TKey, T> dic = new Dictionary<TKey, T>();
+		foreach (T row in LoadTable<T>(tableName))
+		{
+			dic[key(row)] = row;
+		}
+		return dic;
+	}
+
+	private void LoadGameConfig()
 	{
 		_dicGameConfig.Clear();
 		foreach (DesignGameConfig row in LoadTable<DesignGameConfig>("GameConfig"))
 		{
 			_dicGameConfig[row._key] = row._value;
 		}
+	}
+
+	public void LoadTable()
+	{
+		LoadGameConfig();
 		_prohibitedWords = LoadTable<DesignProhibitedWord>("ProhibitedWord");
 
 		LoadTownTables();
@@ -106,10 +125,7 @@ public partial class TableManager
 	{
 		if (_dicGameConfig.Count == 0)
 		{
-			foreach (DesignGameConfig row in LoadTable<DesignGameConfig>("GameConfig"))
-			{
-				_dicGameConfig[row._key] = row._value;
-			}
+			LoadGameConfig();
 		}
 
 		string value;

@@ -17,11 +17,7 @@ public partial class TableManager
 	{
 		if (_dicDesignItem == null)
 		{
-			_dicDesignItem = new Dictionary<int, DesignItem>();
-			foreach (DesignItem row in LoadTable<DesignItem>("Item"))
-			{
-				_dicDesignItem[row._index] = row;
-			}
+			_dicDesignItem = LoadTableDictionary("Item", (DesignItem row) => row._index);
 		}
 
 		DesignItem design = null;
@@ -36,11 +32,7 @@ public partial class TableManager
 	{
 		if (_dicDesignMonster == null)
 		{
-			_dicDesignMonster = new Dictionary<int, DesignMonster>();
-			foreach (DesignMonster row in LoadTable<DesignMonster>("Monster"))
-			{
-				_dicDesignMonster[row._index] = row;
-			}
+			_dicDesignMonster = LoadTableDictionary("Monster", (DesignMonster row) => row._index);
 		}
 
 		DesignMonster design = null;
@@ -55,11 +47,7 @@ public partial class TableManager
 	{
 		if (_dicDesignCharacter == null)
 		{
-			_dicDesignCharacter = new Dictionary<int, DesignCharacter>();
-			foreach (DesignCharacter row in LoadTable<DesignCharacter>("Character"))
-			{
-				_dicDesignCharacter[row._index] = row;
-			}
+			_dicDesignCharacter = LoadTableDictionary("Character", (DesignCharacter row) => row._index);
 		}
 
 		DesignCharacter design = null;

@@ -16,13 +16,9 @@ public partial class TableManager
 
     public void LoadDungeonTables()
     {
-        _dicDesignDungeon.Clear();
-        foreach (DesignDungeon row in LoadTable<DesignDungeon>("Dungeon"))
-            _dicDesignDungeon[row._index] = row;
+        _dicDesignDungeon = LoadTableDictionary("Dungeon", (DesignDungeon row) => row._index);
 
-        _dicDesignDungeonGrade.Clear();
-        foreach (DesignDungeonGrade row in LoadTable<DesignDungeonGrade>("DungeonGrade"))
-            _dicDesignDungeonGrade[row._index] = row;
+        _dicDesignDungeonGrade = LoadTableDictionary("DungeonGrade", (DesignDungeonGrade row) => row._index);
 
         _listDesignDungeonStat = LoadTable<DesignDungeonStat>("DungeonStat");
 
@@ -32,25 +28,15 @@ public partial class TableManager
 
         _listDesignDungeonExtend = LoadTable<DesignDungeonExtend>("DungeonExtend");
 
-        _dicDesignResourceType.Clear();
-        foreach (DesignResourceType row in LoadTable<DesignResourceType>("ResourceType"))
-            _dicDesignResourceType[row._index] = row;
+        _dicDesignResourceType = LoadTableDictionary("ResourceType", (DesignResourceType row) => row._index);
 
-        _dicDesignRelicType.Clear();
-        foreach (DesignRelicType row in LoadTable<DesignRelicType>("RelicType"))
-            _dicDesignRelicType[row._index] = row;
+        _dicDesignRelicType = LoadTableDictionary("RelicType", (DesignRelicType row) => row._index);
 
-        _dicDesignMonsterConditionPenalty.Clear();
-        foreach (DesignMonsterConditionPenalty row in LoadTable<DesignMonsterConditionPenalty>("MonsterConditionPenalty"))
-            _dicDesignMonsterConditionPenalty[row._index] = row;
+        _dicDesignMonsterConditionPenalty = LoadTableDictionary("MonsterConditionPenalty", (DesignMonsterConditionPenalty row) => row._index);
 
-        _dicDesignAdventurer.Clear();
-        foreach (DesignAdventurer row in LoadTable<DesignAdventurer>("Adventurer"))
-            _dicDesignAdventurer[row._index] = row;
+        _dicDesignAdventurer = LoadTableDictionary("Adventurer", (DesignAdventurer row) => row._index);
 
-        _dicDesignWorld.Clear();
-        foreach (DesignWorld row in LoadTable<DesignWorld>("World"))
-            _dicDesignWorld[row._index] = row;
+        _dicDesignWorld = LoadTableDictionary("World", (DesignWorld row) => row._index);
 
         // The saved monster filter selects every adventurer, so it is set again once they are known.
         if (null != Global.Instance && null != Global.Instance._GameData)

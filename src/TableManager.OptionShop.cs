@@ -13,13 +13,9 @@ public partial class TableManager
 
 	public void LoadOptionShopTables()
 	{
-		_dicDesignShop.Clear();
-		foreach (DesignShop row in LoadTable<DesignShop>("Shop"))
-			_dicDesignShop[row._id] = row;
+		_dicDesignShop = LoadTableDictionary("Shop", (DesignShop row) => row._id);
 
-		_dicDesignShopIAP.Clear();
-		foreach (DesignShopIAP row in LoadTable<DesignShopIAP>("ShopIAP"))
-			_dicDesignShopIAP[row._index] = row;
+		_dicDesignShopIAP = LoadTableDictionary("ShopIAP", (DesignShopIAP row) => row._index);
 
 		_listDesignGacha = LoadTable<DesignGacha>("Gacha");
 

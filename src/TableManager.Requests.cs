@@ -6,11 +6,7 @@ public partial class TableManager
 
     public void LoadRequestTables()
     {
-        _rumorScheduleTable.Clear();
-        foreach (DesignRumorSchedule data in LoadTable<DesignRumorSchedule>("RumorSchedule"))
-        {
-            _rumorScheduleTable[data._index] = data;
-        }
+        _rumorScheduleTable = LoadTableDictionary("RumorSchedule", (DesignRumorSchedule data) => data._index);
     }
 
     /// <summary>

@@ -38,22 +38,16 @@ public partial class TableManager
 
 		_listFacilityState = LoadTable<DesignFacilityState>("FacilityState");
 
-		_dicProduction.Clear();
-		foreach (DesignProduction row in LoadTable<DesignProduction>("Production"))
-			_dicProduction[row._index] = row;
+		_dicProduction = LoadTableDictionary("Production", (DesignProduction row) => row._index);
 
-		_dicIndustry.Clear();
-		foreach (DesignIndustry row in LoadTable<DesignIndustry>("Industry"))
-			_dicIndustry[row._index] = row;
+		_dicIndustry = LoadTableDictionary("Industry", (DesignIndustry row) => row._index);
 
 		_dicTownThema.Clear();
 		_listTownThema = LoadTable<DesignTownThema>("TownThema");
 		foreach (DesignTownThema row in _listTownThema)
 			_dicTownThema[row._index] = row;
 
-		_dicFacilityImage.Clear();
-		foreach (DesignFacilityImage row in LoadTable<DesignFacilityImage>("FacilityImage"))
-			_dicFacilityImage[row._id] = row;
+		_dicFacilityImage = LoadTableDictionary("FacilityImage", (DesignFacilityImage row) => row._id);
 
 		// The theme shops are offered only when their tables hold a choice: more than one town
 		// theme, or a facility with more than one image.
