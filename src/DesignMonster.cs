@@ -14,4 +14,8 @@ public class DesignMonster
 	public bool _isAlbum;
 	public int _maxAdventurerValue;
 	public int _maxAdventurerPopularValue;
+	public int _grade;
+	public int _attribute;
+	// An index of Table/Adventurer.json.
+	public int _adventurer;
 }

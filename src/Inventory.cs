@@ -233,6 +233,11 @@ public class Inventory
         return _dungeonCharacterList.Find(c => c._idx == idx);
     }
 
+    public List<Monster> getDungeonMonsterList()
+    {
+        return _dungeonMonsterList;
+    }
+
     public List<Dungeon> getDungeonList()
     {
         return _dungeonList;

@@ -9,6 +9,7 @@ public class Monster
 {
 	public long _idx;
 	public int _designId;
+	public int _level;
 	public int _enchantLevel;
 	public int _condition;
 	public bool _isCondition;

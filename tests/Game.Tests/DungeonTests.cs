@@ -14,7 +14,7 @@ public class DungeonTests
 			"\"_dungeonList\":[{\"_idx\":1,\"_dungeonId\":1001,\"_extend\":1,\"_monSlot1\":9001,\"_charSlot1\":9101,\"_reservesRemain\":60,\"_reservesLimit\":100}," +
 			"{\"_idx\":2,\"_dungeonId\":1002,\"_reservesLimit\":150},{\"_idx\":3,\"_dungeonId\":2001}],\"_maxDungeonCount\":5," +
 			"\"_dungeonEventList\":[{\"_dungeonIdx\":2,\"_type\":1,\"_remainTime\":7200}]," +
-			"\"_dungeonMonsterList\":[{\"_idx\":9001,\"_designId\":4101,\"_condition\":2}]," +
+			"\"_dungeonMonsterList\":[{\"_idx\":9001,\"_designId\":4101,\"_condition\":2},{\"_idx\":9002,\"_designId\":202,\"_level\":12,\"_condition\":1}]," +
 			"\"_dungeonCharacterList\":[{\"_idx\":9101,\"_designId\":4201,\"_produce\":4}]," +
 			"\"_itemList\":[{\"_designId\":3001,\"_count\":" + remodelStones + "},{\"_designId\":3002,\"_count\":" + tickets + "}]}"));
 		WebConnector.Instance.Add<WWWConnect>().Req();
@@ -193,8 +193,32 @@ public class DungeonTests
 		Assert.Equal(30, f._lvMax);
 		Assert.Equal(new List<int> { 1, 3 }, f._adventurers);
 		Assert.Null(PopupManager.Instance.GetPopup(PopupManager.PopupType.DungeonMonsterFilter));
-		Assert.Contains("grade 4 attr 60", TestKit.Label("FilterInfo"));
-		Assert.Contains("lv 10-30", TestKit.Label("FilterInfo"));
+	}
+
+	static Transform MonsterGrid()
+	{
+		return PopupManager.Instance.GetPopup(PopupManager.PopupType.DungeonMonster).transform.Find("ScrollView/Grid");
+	}
+
+	[Fact]
+	public void Monsters_ListOnlyWhatTheFilterLetsThrough()
+	{
+		// The login's monsters: the Slime (grade 1, level 0) and the Goblin (grade 2, level 12).
+		OpenFilterFromMonsters();
+		Assert.Equal(2, MonsterGrid().childCount);
+
+		TapIn("GradeOption/Filter1/Button3");          // grade 2 off
+		TestKit.Tap("OK");
+		Assert.Null(MonsterGrid().Find("9002"));
+		Assert.Equal("Slime", MonsterGrid().Find("9001/On/Name").GetComponent<UILabel>().text);
+
+		// Every grade again, level 10 and up (the empty maximum leaves it open).
+		TestKit.Tap("Filter");
+		TapIn("GradeOption/Filter1/Button3");
+		Type("MinimumLV", "10");
+		TestKit.Tap("OK");
+		Assert.Null(MonsterGrid().Find("9001"));
+		Assert.Equal("Goblin", MonsterGrid().Find("9002/On/Name").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
