@@ -1,8 +1,14 @@
 // Stand-in for the game server: answers each POST /<path>/ with the file <data>/<path>.json, else {"_result":0}.
+// A file may hold a list of replies, each chosen by its "_when"; "{{_name}}" takes the request's field _name
+// and "{{today-N}}" the date N days before the game's today (UTC+9). It keeps no state and no game rules.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 public class GameServer : IDisposable
@@ -74,7 +80,7 @@ public class GameServer : IDisposable
 		string file = Path.Combine(_dir, path.Replace('/', Path.DirectorySeparatorChar) + ".json");
 		string reply = "{\"_result\":0}";
 		if (path.Length > 0 && !path.Contains("..") && File.Exists(file))
-			reply = File.ReadAllText(file);
+			reply = Fill(JsonNode.Parse(File.ReadAllText(file)), body.Length > 0 ? JsonNode.Parse(body) : null);
 
 		Console.WriteLine("GameServer: " + context.Request.HttpMethod + " /" + path + "/ " + body + " -> " + (File.Exists(file) ? path + ".json" : "{\"_result\":0}"));
 
@@ -83,5 +89,88 @@ public class GameServer : IDisposable
 		context.Response.ContentLength64 = bytes.Length;
 		context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 		context.Response.OutputStream.Close();
+	}
+
+	// The reply for this request: of a list, the first whose "_when" fields all equal the request's.
+	private static string Fill(JsonNode reply, JsonNode request)
+	{
+		if (reply is JsonArray list)
+		{
+			reply = null;
+			foreach (JsonNode candidate in list)
+			{
+				JsonObject when = candidate["_when"] as JsonObject;
+				bool match = true;
+				if (when != null)
+					foreach (var field in when)
+						match = match && JsonNode.DeepEquals(Field(request, field.Key), field.Value);
+				if (match)
+				{
+					reply = candidate.DeepClone();
+					reply.AsObject().Remove("_when");
+					break;
+				}
+			}
+			if (reply == null)
+				return "{\"_result\":0}";
+		}
+		return Replace(reply, request).ToJsonString();
+	}
+
+	private static JsonNode Replace(JsonNode node, JsonNode request)
+	{
+		if (node is JsonObject obj)
+		{
+			foreach (string key in new List<string>(((IDictionary<string, JsonNode>)obj).Keys))
+			{
+				JsonNode replaced = Replace(obj[key], request);
+				if (replaced != obj[key])
+					obj[key] = replaced;
+			}
+		}
+		else if (node is JsonArray array)
+		{
+			for (int i = 0; i < array.Count; i++)
+			{
+				JsonNode replaced = Replace(array[i], request);
+				if (replaced != array[i])
+					array[i] = replaced;
+			}
+		}
+		else if (node is JsonValue value && value.TryGetValue(out string text))
+		{
+			Match today = Regex.Match(text, @"^\{\{today-(\d+)\}\}$");
+			if (today.Success)
+				return DateTime.UtcNow.AddHours(9).Date.AddDays(-int.Parse(today.Groups[1].Value)).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
+			Match name = Regex.Match(text, @"^\{\{(\w+)\}\}$");
+			JsonNode found = name.Success ? Field(request, name.Groups[1].Value) : null;
+			if (found != null)
+				return found.DeepClone();
+		}
+		return node;
+	}
+
+	// The request's field of that name at the shallowest depth, or null.
+	private static JsonNode Field(JsonNode node, string name)
+	{
+		Queue<JsonNode> queue = new Queue<JsonNode>();
+		queue.Enqueue(node);
+		while (queue.Count > 0)
+		{
+			JsonNode next = queue.Dequeue();
+			if (next is JsonObject obj)
+			{
+				if (obj.ContainsKey(name))
+					return obj[name];
+				foreach (var field in obj)
+					queue.Enqueue(field.Value);
+			}
+			else if (next is JsonArray array)
+			{
+				foreach (JsonNode item in array)
+					queue.Enqueue(item);
+			}
+		}
+		return null;
 	}
 }
