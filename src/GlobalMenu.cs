@@ -14,6 +14,8 @@ public class GlobalMenu : MonoBehaviour
 			int curCount = 0;
 			int countAll = 0;
 			List<DesignCollection> list = new List<DesignCollection>(TableManager.Instance.GetCollections((int)type));
+			if (type == DesignCollection.eType.eEvent)
+				list.AddRange(Global.Instance._GameData._eventCollections.Values);
 			CollectionFunc.CalcCollection(list, ref isReward, ref curCount, ref countAll);
 		}
 		transform.Find("Collection/New").gameObject.SetActive(isReward);

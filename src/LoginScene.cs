@@ -66,11 +66,16 @@ public class LoginScene : SceneBase
 	}
 
 	/// <summary>
-	/// WWWConnect.Ack with a failure: the player stays here.
+	/// WWWConnect.Ack with a failure: the player stays here, and the box's OK tries the connect again.
 	/// </summary>
 	public void ConnectFail(WWWData.STATE result)
 	{
 		Log.Normal("LoginScene.ConnectFail " + result.ToString());
-		MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, string.Format(TableManager.String(100901), (int)result));
+		MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, string.Format(TableManager.String(100901), (int)result), this.Reconnect);
+	}
+
+	private void Reconnect(GameObject box, UIButton btn)
+	{
+		WebConnector.Instance.Add<WWWConnect>().Req();
 	}
 }

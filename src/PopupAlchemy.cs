@@ -19,7 +19,7 @@ public class PopupAlchemy : PopupBase
 		transform.Find("Name").GetComponent<UILabel>().text = TableManager.String(design._name);
 		transform.Find("Level").GetComponent<UILabel>().text = string.Format(TableManager.String(66301), town._level);
 
-		transform.Find("NotWorking").gameObject.SetActive(Global.Instance.GetInventory().CheckFacilityAlchemyWorking(facilityId));
+		transform.Find("NotWorking").gameObject.SetActive(false == Global.Instance.GetInventory().CheckFacilityAlchemyWorking(facilityId));
 	}
 
 	public override void Message(UIButton btn)

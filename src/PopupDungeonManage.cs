@@ -331,10 +331,11 @@ public class PopupDungeonManage : PopupBase
         else
             _scrollView.enabled = true;
 
-        // Selects the first row. SelectDungeon returns early when that index is already selected,
-        // so after a rebuild the info panel does not refresh for the same dungeon.
+        // Selects the first row. The rows are new, so the old index is cleared first and
+        // SelectDungeon highlights the row and refreshes the info panel even for the same dungeon.
         if (null != defaultSelected)
         {
+            _selectDungeonIdx = 0;
             SelectDungeon(defaultSelected);
         }
     }

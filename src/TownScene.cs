@@ -312,12 +312,12 @@ public class TownScene : SceneBase
                     _formPubNew = go.transform.Find("New");
 
                 // Types 6 and 7 show NoVisitor when their special condition is inactive. Type 8
-                // shows NotWorking while its alchemy work is running. Other types hide both
+                // shows NotWorking while no alchemy work runs. Other types hide both
                 // markers.
                 if (6 == data._type || 7 == data._type)
                     go.transform.Find("NoVisitor").gameObject.SetActive(false == PopupTownStatInfo._town.IsActiveFacilitySpecial(data));
                 else if (8 == data._type)
-                    go.transform.Find("NotWorking").gameObject.SetActive(true == Global.Instance.GetInventory().CheckFacilityAlchemyWorking(facilityState._facilityId));
+                    go.transform.Find("NotWorking").gameObject.SetActive(false == Global.Instance.GetInventory().CheckFacilityAlchemyWorking(facilityState._facilityId));
                 else
                 {
                     go.transform.Find("NoVisitor").gameObject.SetActive(false);

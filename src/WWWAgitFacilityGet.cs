@@ -1,4 +1,5 @@
 using UnityEngine;
+using Newtonsoft.Json;
 
 public class AgitFacilityGetParamInput : WWWParamInput
 {
@@ -37,7 +38,8 @@ public class WWWAgitFacilityGet : WWWData
 
 	public WWWParamOutput Ack(string response)
 	{
-		_outputParam = JsonUtility.FromJson<AgitFacilityGetParamOutput>(response);
+		// The reply carries dates as text, which JsonUtility leaves out.
+		_outputParam = JsonConvert.DeserializeObject<AgitFacilityGetParamOutput>(response);
 
 		if (_outputParam._result != STATE.STATE_SUCCESS)
 		{

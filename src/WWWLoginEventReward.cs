@@ -51,6 +51,11 @@ public class WWWLoginEventReward : WWWData
 		if (_outputParam._itemList != null)
 			Global.Instance._GameData._inventory.changeItemListData(_outputParam._itemList);
 
+		// The open event popup's final reward follows the new count at once.
+		PopupDailyLoginEvent eventPopup = PopupManager.Instance.GetPopupScript<PopupDailyLoginEvent>(PopupManager.PopupType.DailyLoginEvent);
+		if (eventPopup != null)
+			eventPopup.UpdateSuccessReward();
+
 		// The claimed day shows claimed once this popup is closed.
 		PopupDailyLoginEventGetReward popup = PopupManager.Instance.Show<PopupDailyLoginEventGetReward>(PopupManager.PopupType.DailyLoginEventGetReward, Define.PopupAnimation.Open, true);
 		popup.InitPopup(_inputParam._day, _outputParam._rewardType, _outputParam._rewardValue);

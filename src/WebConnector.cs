@@ -137,7 +137,8 @@ public class WebConnector : MonoBehaviour
 		if (false == string.IsNullOrEmpty(www.error))
 		{
 			Log.Error("WebConnector.Receive " + data._webFormat._url + " " + www.error);
-			MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, "Network error: " + www.error);
+			// The box's OK sends the unanswered request again.
+			MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, "Network error: " + www.error, (box, btn) => Enqueue(data));
 			return;
 		}
 

@@ -476,6 +476,25 @@ public class CollectionGuildTests
 	}
 
 	[Fact]
+	public void AgitInfoLeavesALiveFacilityLiveOverRepeatedViews()
+	{
+		TestKit.Boot();
+		TestKit.Serve(("content/agit/facilityGet", "{\"_result\":0,\"_data\":{\"_idx\":80001,\"_isActive\":true,"
+			+ "\"_timeActive\":\"2099-12-31T00:00:00\",\"_timeLimit\":\"2099-12-31T00:00:00\"}}"));
+		GuildAgitScene scene = Agit(7001, PopupGuildDetail.ePosition.owner, GuildAgitScene.EditorMode.Off);
+
+		for (int i = 0; i < 2; i++)
+		{
+			UICamera.Tap(Slot(scene, "1/1"));
+			TestKit.Settle();
+			Assert.NotNull(Popup(PopupManager.PopupType.FacilityInfo));
+			PopupManager.Instance.CloseAll();
+		}
+		Assert.Equal(2099, Global.Instance._GameData._agit.GetFacility(1)._timeActive.Year);
+		Assert.NotNull(Slot(scene, "1/1"));
+	}
+
+	[Fact]
 	public void AgitRefusesMembersOnExpiredFacilitiesAndOtherGuilds()
 	{
 		TestKit.Boot();

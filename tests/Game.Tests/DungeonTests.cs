@@ -257,6 +257,26 @@ public class DungeonTests
 	}
 
 	[Fact]
+	public void Remodel_LeavesTheManageRowSelectedWithTheNewTypesInfo()
+	{
+		Own();
+		TestKit.Serve(("content/dungeon/changeDungeon",
+			"{\"_result\":0,\"_dungeon\":{\"_idx\":1,\"_dungeonId\":1002,\"_extend\":1,\"_charSlot1\":9101},\"_itemList\":[]}"));
+		PopupDungeonManage manage = ShowManage();
+		// Resource 3 of the Goblin Cave needs a level-up for the stat 4 item; the Old Mine's 6 does not.
+		Transform slot2 = manage.transform.Find("DungeonInfo/CharacterInfo/Production/Slot2");
+		Assert.True(slot2.GetChild(0).Find("On/DungeonLevelUp").gameObject.activeSelf);
+
+		ShowRemodel(1);
+		TestKit.Tap("1002");
+		TestKit.Tap("Change");
+		TestKit.Settle();
+
+		Assert.True(Row("1").Find("Sellect").gameObject.activeSelf);
+		Assert.False(slot2.GetChild(0).Find("On/DungeonLevelUp").gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void Remodel_RefusesWhatTheRulesForbid()
 	{
 		Own(remodelStones: 2, tickets: 0);

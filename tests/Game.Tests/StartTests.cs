@@ -98,6 +98,29 @@ public class StartTests
 	}
 
 	[Fact]
+	public void ConnectFailureBoxOkTriesTheConnectAgain()
+	{
+		TestKit.Boot();
+		TestKit.Serve(("content/account/connect", "{\"_result\":1}"));
+		SceneDirector.ChangeScene("Login");
+		TestKit.Settle();
+
+		// Then no server at all: OK tries again and gets the network error box.
+		TcpListener none = new TcpListener(IPAddress.Loopback, 0);
+		none.Start();
+		WebConnector.SERVER_URL = "http://127.0.0.1:" + ((IPEndPoint)none.LocalEndpoint).Port + "/";
+		none.Stop();
+		TestKit.Tap("Yes");
+		TestKit.Settle();
+		Assert.StartsWith("Network error", TestKit.Label("Label"));
+
+		TestKit.Serve(("content/account/connect", CONNECT));
+		TestKit.Tap("Yes");
+		TestKit.Settle();
+		Assert.IsType<WorldScene>(SceneDirector.GetCurScene());
+	}
+
+	[Fact]
 	public void LockingRequestHoldsTheOthersBackUntilAnswered()
 	{
 		TestKit.Boot();

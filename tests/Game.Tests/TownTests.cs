@@ -76,7 +76,6 @@ public class TownTests
 		Assert.True(pub.Find("Reward").gameObject.activeSelf);
 		Assert.True(pub.Find("New").gameObject.activeSelf);
 		Assert.Equal(1, Slot(scene, 5).Find("5/Reward/IconPosition").childCount);
-		Assert.True(Slot(scene, 5).Find("5/NotWorking").gameObject.activeSelf);
 		Assert.True(Slot(scene, 6).Find("6/NoVisitor").gameObject.activeSelf);
 		Assert.False(Slot(scene, 3).Find("3/Reward").gameObject.activeSelf);
 		Assert.Equal(UISprite.Flip.Horizontally, Slot(scene, 3).Find("3/Icon").GetComponent<UISprite>().flip);
@@ -148,6 +147,22 @@ public class TownTests
 			TestKit.Tap("Close");
 			TestKit.Step();
 		}
+	}
+
+	[Fact]
+	public void AlchemyLabShowsNotWorkingOnlyWhileNoWorkRuns()
+	{
+		TownScene scene = Enter();
+		Assert.False(Slot(scene, 5).Find("5/NotWorking").gameObject.activeSelf);
+		TapCard(5);
+		Assert.False(PopupManager.Instance.GetPopup(PopupManager.PopupType.Alchemy).transform.Find("NotWorking").gameObject.activeSelf);
+		TestKit.Tap("Close");
+
+		Global.Instance.GetInventory().SetTown(new GetTownPramOutPutData { _idx = 104, _slot = 5, _facilityId = 5, _level = 1 });
+		scene.UpdateFacilityList();
+		Assert.True(Slot(scene, 5).Find("5/NotWorking").gameObject.activeSelf);
+		TapCard(5);
+		Assert.True(PopupManager.Instance.GetPopup(PopupManager.PopupType.Alchemy).transform.Find("NotWorking").gameObject.activeSelf);
 	}
 
 	[Fact]
