@@ -146,7 +146,7 @@ public class PopupDungeonManage : PopupBase
             cellObj.SetActive(true);
             cellObj.name = data._idx.ToString();
 
-            if (null == defaultSelected)
+            if (null == defaultSelected || data._idx == _selectDungeonIdx)
             {
                 defaultSelected = cellObj.GetComponent<UIButton>();
             }
@@ -331,8 +331,9 @@ public class PopupDungeonManage : PopupBase
         else
             _scrollView.enabled = true;
 
-        // Selects the first row. The rows are new, so the old index is cleared first and
-        // SelectDungeon highlights the row and refreshes the info panel even for the same dungeon.
+        // Selects the row of the dungeon selected before (after a remodel, the remodelled one), else
+        // the first. The rows are new, so the old index is cleared first and SelectDungeon
+        // highlights the row and refreshes the info panel even for the same dungeon.
         if (null != defaultSelected)
         {
             _selectDungeonIdx = 0;

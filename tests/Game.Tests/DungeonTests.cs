@@ -285,19 +285,21 @@ public class DungeonTests
 	{
 		Own();
 		TestKit.Serve(("content/dungeon/changeDungeon",
-			"{\"_result\":0,\"_dungeon\":{\"_idx\":1,\"_dungeonId\":1002,\"_extend\":1,\"_charSlot1\":9101},\"_itemList\":[]}"));
+			"{\"_result\":0,\"_dungeon\":{\"_idx\":2,\"_dungeonId\":1001,\"_charSlot1\":9101},\"_itemList\":[]}"));
 		PopupDungeonManage manage = ShowManage();
-		// Resource 3 of the Goblin Cave needs a level-up for the stat 4 item; the Old Mine's 6 does not.
+		TestKit.Tap("2");
 		Transform slot2 = manage.transform.Find("DungeonInfo/CharacterInfo/Production/Slot2");
-		Assert.True(slot2.GetChild(0).Find("On/DungeonLevelUp").gameObject.activeSelf);
+		Assert.False(slot2.GetChild(0).Find("On/DungeonLevelUp").gameObject.activeSelf);
 
-		ShowRemodel(1);
-		TestKit.Tap("1002");
+		ShowRemodel(2);
+		TestKit.Tap("1001");
 		TestKit.Tap("Change");
 		TestKit.Settle();
 
-		Assert.True(Row("1").Find("Sellect").gameObject.activeSelf);
-		Assert.False(slot2.GetChild(0).Find("On/DungeonLevelUp").gameObject.activeSelf);
+		// The remodelled row, not the first, with the Goblin Cave's production: its resource 3 needs a level-up.
+		Assert.True(Row("2").Find("Sellect").gameObject.activeSelf);
+		Assert.False(Row("1").Find("Sellect").gameObject.activeSelf);
+		Assert.True(slot2.GetChild(0).Find("On/DungeonLevelUp").gameObject.activeSelf);
 	}
 
 	[Fact]
