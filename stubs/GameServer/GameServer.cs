@@ -13,6 +13,9 @@ using System.Threading;
 
 public class GameServer : IDisposable
 {
+	// The answer when no file, or no reply of a file's list, fits the request.
+	private const string NO_REPLY = "{\"_result\":0}";
+
 	private HttpListener _listener;
 	private Thread _thread;
 	private string _dir;
@@ -78,11 +81,11 @@ public class GameServer : IDisposable
 
 		string path = context.Request.Url.AbsolutePath.Trim('/');
 		string file = Path.Combine(_dir, path.Replace('/', Path.DirectorySeparatorChar) + ".json");
-		string reply = "{\"_result\":0}";
+		string reply = NO_REPLY;
 		if (path.Length > 0 && !path.Contains("..") && File.Exists(file))
 			reply = Fill(JsonNode.Parse(File.ReadAllText(file)), body.Length > 0 ? JsonNode.Parse(body) : null);
 
-		Console.WriteLine("GameServer: " + context.Request.HttpMethod + " /" + path + "/ " + body + " -> " + (File.Exists(file) ? path + ".json" : "{\"_result\":0}"));
+		Console.WriteLine("GameServer: " + context.Request.HttpMethod + " /" + path + "/ " + body + " -> " + (File.Exists(file) ? path + ".json" : NO_REPLY));
 
 		byte[] bytes = Encoding.UTF8.GetBytes(reply);
 		context.Response.ContentType = "application/json";
@@ -112,7 +115,7 @@ public class GameServer : IDisposable
 				}
 			}
 			if (reply == null)
-				return "{\"_result\":0}";
+				return NO_REPLY;
 		}
 		return Replace(reply, request).ToJsonString();
 	}
