@@ -265,10 +265,9 @@ public class PopupDungeonManage : PopupBase
                         if (honor._index < remodelDungeon._needHonor)
                         {
                             canRemodel = false;
-                            // This break leaves the whole target loop, not just this target. A
-                            // target failing its honor or industry check stops the search, so
-                            // later targets in the list are never examined.
-                            break;
+                            // A target failing its honor or industry check is skipped; the later
+                            // targets are still examined.
+                            continue;
                         }
                     }
 
@@ -278,7 +277,7 @@ public class PopupDungeonManage : PopupBase
                         if (null == industry || false == industry._isEnable || remodelDungeon._needIndustryValue > industry._level)
                         {
                             canRemodel = false;
-                            break;
+                            continue;
                         }
                     }
 
@@ -463,9 +462,9 @@ public class PopupDungeonManage : PopupBase
                         // Shows whole hours while at least one hour is left, otherwise minutes.
                         // Minutes are clamped at zero so an expired but still listed span never
                         // shows a negative number.
-                        if (0 < evt.getSpanTime().Hours)
+                        if (0 < (int)evt.getSpanTime().TotalHours)
                         {
-                            timeLabel.text = string.Format(TableManager.String(60704), evt.getSpanTime().Hours);
+                            timeLabel.text = string.Format(TableManager.String(60704), (int)evt.getSpanTime().TotalHours);
                         }
                         else
                         {
@@ -477,9 +476,9 @@ public class PopupDungeonManage : PopupBase
                         root = transform.Find("Collapse");
 
                         timeLabel = root.Find("TimeLabel").GetComponent<UILabel>();
-                        if (0 < evt.getSpanTime().Hours)
+                        if (0 < (int)evt.getSpanTime().TotalHours)
                         {
-                            timeLabel.text = string.Format(TableManager.String(60724), evt.getSpanTime().Hours);
+                            timeLabel.text = string.Format(TableManager.String(60724), (int)evt.getSpanTime().TotalHours);
                         }
                         else
                         {
@@ -491,9 +490,9 @@ public class PopupDungeonManage : PopupBase
                         root = transform.Find("Strike");
 
                         timeLabel = root.Find("TimeLabel").GetComponent<UILabel>();
-                        if (0 < evt.getSpanTime().Hours)
+                        if (0 < (int)evt.getSpanTime().TotalHours)
                         {
-                            timeLabel.text = string.Format(TableManager.String(60745), evt.getSpanTime().Hours);
+                            timeLabel.text = string.Format(TableManager.String(60745), (int)evt.getSpanTime().TotalHours);
                         }
                         else
                         {

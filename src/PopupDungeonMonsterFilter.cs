@@ -119,11 +119,18 @@ public class PopupDungeonMonsterFilter : PopupBase
         // back.
         _filter.copy(Global.Instance._GameData._dungeonMonsterFilter);
 
+        // Emptied first, so calling InitPopup again refills them instead of adding the same keys.
+        _grades.Clear();
+        _gradeBtns.Clear();
+        _attrs.Clear();
+        _attrBtns.Clear();
+        _conds.Clear();
+        _condBtns.Clear();
         foreach (UIButton tmp in transform.Find("GradeOption").Find("Filter1").GetComponentsInChildren<UIButton>())
         {
             // The key comes from the digits after the 6-character "Button" prefix. Every child
-            // with a UIButton under Filter1 must be named that way, or int.Parse throws. A
-            // repeated number makes Add throw.
+            // with a UIButton under Filter1 must be named that way, or int.Parse throws. A number
+            // repeated within one group makes Add throw.
             _grades.Add(int.Parse(tmp.gameObject.name.Substring(6, tmp.gameObject.name.Length - 6)), tmp.gameObject.GetComponent<UISprite>());
             _gradeBtns.Add(int.Parse(tmp.gameObject.name.Substring(6, tmp.gameObject.name.Length - 6)), tmp.gameObject.GetComponent<UIButton>());
         }

@@ -142,10 +142,10 @@ public class PopupDungeonRemodel : PopupBase
 
 		Transform graphTF = _selectForm.Find("Graph");
 
-		// The gauges start from the owned dungeon's extend only when a different type is selected;
-		// for the owned type itself, or in book mode, they start from 0.
+		// Like the level label, the gauges start from the owned dungeon's extend only for the owned
+		// type; other types, and book mode, start from 0.
 		int extend = 0;
-		if(null == _dungeon || _dungeon._dungeonId == _selectDungeonID)
+		if(null == _dungeon || _dungeon._dungeonId != _selectDungeonID)
 			extend = 0;
 		else
 			extend = _dungeon._extend;

@@ -48,8 +48,7 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 
 	private void UpdateData()
 	{
-		// With no records both buttons are greyed out. The down-disabled sprite stays hidden here,
-		// while the up-disabled one is shown.
+		// With no records both buttons are greyed out, each showing its disabled sprite.
 		if( _list.Count == 0 )
 		{
 			_upBtn.SetActive( false );
@@ -57,7 +56,7 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 			_upLabel.color = Color.gray;
 
 			_downBtn.SetActive( false );
-			_downDisableBtn.SetActive( false );
+			_downDisableBtn.SetActive( true );
 			_downLabel.color = Color.gray;
 		}
 		else

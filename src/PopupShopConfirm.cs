@@ -48,6 +48,8 @@ public class PopupShopConfirm : PopupBase
 	public void InitPopup(DesignShop designShop, GameObject infoObj)
 	{
 		_isAds = false;
+		// A reused popup starts again from a count of 1.
+		_curCount = 1;
 
 		_designShop = designShop;
 

@@ -173,6 +173,7 @@ public class DungeonTests
 	{
 		OpenFilterFromMonsters();
 		Assert.Equal(255, Saved()._grade);
+		PopupManager.Instance.GetPopupScript<PopupDungeonMonsterFilter>(PopupManager.PopupType.DungeonMonsterFilter).InitPopup();   // again, on the same popup
 
 		TapIn("GradeOption/Filter1/Button1");         // all off
 		TapIn("GradeOption/Filter1/Button3");
@@ -265,8 +266,10 @@ public class DungeonTests
 		TestKit.Step(2);
 
 		Assert.Equal("Goblin Cave", TestKit.Label("SelectRoot/Infomation/Name"));   // the owned type first
+		Assert.Equal("12/16", TestKit.Label("SelectRoot/Graph/Size/Gauge/Value"));   // at the owned extend 1
 		TestKit.Tap("1002");
 		Assert.Equal("Old Mine", TestKit.Label("SelectRoot/Infomation/Name"));
+		Assert.Equal("14/26", TestKit.Label("SelectRoot/Graph/Size/Gauge/Value"));   // another type from 0
 		Assert.Equal("10/5", TestKit.Label("CheckConsume/Item1/Label"));
 		Assert.Null(TestKit.Find("3btns"));
 

@@ -304,10 +304,16 @@ public class OptionShopTests
 
 		// Funds for many more, but 2 of the row's 4 are left.
 		Global.Instance._GameData._gold = 100000;
-		Confirm(1002);
+		PopupShopConfirm reused = Confirm(1002);
 		for (int i = 0; i < 4; i++)
 			TestKit.Tap("Plus");
 		Assert.Equal("2", TestKit.Label("CountSlider/Label"));
+
+		// The same popup reused for a row of one buys one: 10 cash is enough.
+		Global.Instance._GameData._cash = 10;
+		reused.InitPopup(TableManager.Instance.GetDesignShop(1001), Card(reused).gameObject);
+		TestKit.Tap("Buy");
+		Assert.Null(PopupManager.Instance.GetPopup(PopupManager.PopupType.ShopConfirm));
 	}
 
 	[Fact]
