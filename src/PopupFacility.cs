@@ -1,29 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// A production facility (type 3): its name and level.
+/// A production facility (type 3): its name and level, shown as PopupFacilityInfo shows them.
 /// </summary>
-public class PopupFacility : PopupBase
+public class PopupFacility : PopupFacilityInfo
 {
-	private int _facilityId;
-	private short _slot;
-
 	public void InitPopup(int facilityId, short slot, int tab)
 	{
-		_facilityId = facilityId;
-		_slot = slot;
-		DesignFacility design = TableManager.Instance.GetFacility(facilityId);
-		Town town = Global.Instance.GetInventory().GetTownFacility(_slot);
-
-		transform.Find("Name").GetComponent<UILabel>().text = TableManager.String(design._name);
-		transform.Find("Level").GetComponent<UILabel>().text = string.Format(TableManager.String(66301), town._level);
-	}
-
-	public override void Message(UIButton btn)
-	{
-		if (btn.gameObject.name.Equals("Close"))
-		{
-			PopupManager.Instance.Close(gameObject, Define.PopupAnimation.Close);
-		}
+		InitPopup(facilityId, slot);
 	}
 }
