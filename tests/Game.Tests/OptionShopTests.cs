@@ -1,4 +1,4 @@
-// Tests of the options popup (issue 6) and the shop's buy confirmation through the quick shop list (issue 7).
+// Tests of the options popup and the shop's buy confirmation through the quick shop list.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -52,7 +52,7 @@ public class OptionShopTests
 		return TestKit.Label("Label");
 	}
 
-	// --- issue 6: options ---
+	// --- options ---
 
 	[Fact]
 	public void Sound_SlidersSetVolumesAtOnceAndKeepThem()
@@ -226,7 +226,7 @@ public class OptionShopTests
 		Assert.Equal(TableManager.Instance.GetGameConfig("LINK_GAMEHOME"), TestKit.Label("Url"));
 	}
 
-	// --- issue 7: quick shop list and buy confirmation ---
+	// --- quick shop list and buy confirmation ---
 
 	// Opens the quick shop at the row's tab and taps the row's card.
 	private static PopupShopConfirm Confirm(int shopId)

@@ -1,4 +1,4 @@
-// Requests group (issue 11): each request against the game server stand-in through the real WebConnector.
+// Each request against the game server stand-in through the real WebConnector.
 using System;
 using System.Collections.Generic;
 using System.IO;

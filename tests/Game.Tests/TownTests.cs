@@ -343,7 +343,7 @@ public class TownTests
 		Assert.False(TownScene.ExtendAble());
 	}
 
-	// Issue 5: themes.
+	// Themes.
 	private static void OpenPubThemes()
 	{
 		EditorOn();
