@@ -70,9 +70,9 @@ public partial class TableManager
 
 		LoadTownTables();
 		LoadDungeonTables();
-		LoadOptionShopTables();
+		LoadShopTables();
 		LoadCollectionGuildTables();
-		LoadRequestTables();
+		LoadRumorTables();
 
 		_isLoaded = true;
 	}

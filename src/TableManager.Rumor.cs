@@ -4,7 +4,7 @@ public partial class TableManager
 {
     public Dictionary<int, DesignRumorSchedule> _rumorScheduleTable = new Dictionary<int, DesignRumorSchedule>();
 
-    public void LoadRequestTables()
+    public void LoadRumorTables()
     {
         _rumorScheduleTable = LoadTableDictionary("RumorSchedule", (DesignRumorSchedule data) => data._index);
     }

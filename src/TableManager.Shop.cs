@@ -11,7 +11,7 @@ public partial class TableManager
 	// In rank order (by _index).
 	private List<DesignHonor> _listDesignHonor = new List<DesignHonor>();
 
-	public void LoadOptionShopTables()
+	public void LoadShopTables()
 	{
 		_dicDesignShop = LoadTableDictionary("Shop", (DesignShop row) => row._id);
 
