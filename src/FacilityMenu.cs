@@ -72,8 +72,8 @@ public class FacilityMenu : MonoBehaviour
 			return;
 		}
 
-		FacilityMenu btns = UICamera.lastHit.collider.transform.GetComponentInParent<FacilityMenu>();
-		if (btns != null && btns.gameObject == gameObject)
+		FacilityMenu touchedMenu = UICamera.lastHit.collider.transform.GetComponentInParent<FacilityMenu>();
+		if (touchedMenu != null && touchedMenu.gameObject == gameObject)
 			return;
 
 		ShowMenu(false);

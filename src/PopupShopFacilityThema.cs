@@ -32,7 +32,7 @@ public class PopupShopFacilityThema : PopupBase
 		_curThemaId = _townFacility.GetThemaId();
 
 
-		GameObject childItem = ResManager.GetObject("Prefab/Object/", "Prefab_ShopFacilityThemaItem");
+		GameObject itemPrefab = ResManager.GetObject("Prefab/Object/", "Prefab_ShopFacilityThemaItem");
 
 		_scrollView = transform.Find("ScrollView").GetComponent<UIScrollView>();
 		_grid = _scrollView.transform.Find("Grid").GetComponent<UIGrid>();
@@ -45,16 +45,16 @@ public class PopupShopFacilityThema : PopupBase
 		// this twice on one instance throws on a duplicate key.
 		Util.RemoveChild(_grid.transform);
 
-		GameObject tempItemObj = null;
+		GameObject itemObj = null;
 
 		foreach(DesignFacilityImage facilityImageData in designFacilityImageList)
 		{
-			tempItemObj = NGUITools.AddChild(_grid.gameObject, childItem);
+			itemObj = NGUITools.AddChild(_grid.gameObject, itemPrefab);
 			// The item name holds the theme id so Select can read it back with int.Parse.
-			tempItemObj.name = facilityImageData._id.ToString();
-            SceneDirector.BuildButtonMessage(tempItemObj, this, "Select");
-			_objList.Add(facilityImageData._id, tempItemObj.transform);
-            _objSelectList.Add(facilityImageData._id, tempItemObj.transform.Find("Select").gameObject);
+			itemObj.name = facilityImageData._id.ToString();
+            SceneDirector.BuildButtonMessage(itemObj, this, "Select");
+			_objList.Add(facilityImageData._id, itemObj.transform);
+            _objSelectList.Add(facilityImageData._id, itemObj.transform.Find("Select").gameObject);
 		}
 
 		_grid.Reposition();

@@ -26,18 +26,18 @@ public class PopupShopFacilityThemaConfirm : PopupBase
         currency.SetCurrency((int)Item.eCode.CASH, 0);        
         currency.UpdateMyCurrency();
         
-        GameObject childItem = ResManager.GetObject("Prefab/Object/", "Prefab_ShopFacilityThemaItem");
+        GameObject itemPrefab = ResManager.GetObject("Prefab/Object/", "Prefab_ShopFacilityThemaItem");
 
-        GameObject tempItemObj = NGUITools.AddChild(transform.Find("PositionCard").gameObject, childItem);
+        GameObject itemObj = NGUITools.AddChild(transform.Find("PositionCard").gameObject, itemPrefab);
 
-        sprite = tempItemObj.transform.Find("Image").GetComponent<UISprite>();
+        sprite = itemObj.transform.Find("Image").GetComponent<UISprite>();
         sprite.atlas = ResManager.GetAtlas(_designFacilityImage._folder, _designFacilityImage._atlas);
         sprite.spriteName = _designFacilityImage._image;
 
-        label = tempItemObj.transform.Find("Name").GetComponent<UILabel>();
+        label = itemObj.transform.Find("Name").GetComponent<UILabel>();
         label.text = string.Format(TableManager.String(52311), TableManager.String(_designFacilityImage._name));
 
-        Transform stateTransform = tempItemObj.transform.Find("State");
+        Transform stateTransform = itemObj.transform.Find("State");
         Util.ActiveChild(stateTransform, false);
 
         stateTransform.Find("Cost").gameObject.SetActive(true);
@@ -55,12 +55,12 @@ public class PopupShopFacilityThemaConfirm : PopupBase
 
 	bool CheckBuy()
 	{		
-		// Only one item type is counted; type 2 is sent to the cash shop offer, any other shortage
+		// Only one item type is counted; a cash shortage is sent to the cash shop offer, any other shortage
 		// gets a plain message.
-		long needItemCount = Global.Instance.GetInventory().GetItemCount(_designFacilityImage._needItemType);
-		if(needItemCount < _designFacilityImage._needItemValue)
+		long haveItemCount = Global.Instance.GetInventory().GetItemCount(_designFacilityImage._needItemType);
+		if(haveItemCount < _designFacilityImage._needItemValue)
 		{
-            if(2 == _designFacilityImage._needItemType)
+            if((int)Item.eCode.CASH == _designFacilityImage._needItemType)
             {
                 MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_Two, 60010, callbackCashShop);
             }

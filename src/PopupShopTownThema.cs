@@ -21,7 +21,7 @@ public class PopupShopTownThema : PopupBase
 
 	public void InitPopup()
 	{
-		GameObject childItem = ResManager.GetObject("Prefab/Object/", "Prefab_ShopFacilityThemaItem");
+		GameObject itemPrefab = ResManager.GetObject("Prefab/Object/", "Prefab_ShopFacilityThemaItem");
 
 		_grid = transform.Find("ScrollView").Find("Grid").GetComponent<UIGrid>();
 		_buttonForm = transform.Find("Button");
@@ -30,15 +30,15 @@ public class PopupShopTownThema : PopupBase
 		_objList.Clear();
 		_objSelectList.Clear();
 
-		GameObject tempItemObj = null;
+		GameObject itemObj = null;
 		foreach (DesignTownThema thema in TableManager.Instance.GetTownThemaList())
 		{
-			tempItemObj = NGUITools.AddChild(_grid.gameObject, childItem);
+			itemObj = NGUITools.AddChild(_grid.gameObject, itemPrefab);
 			// The item name holds the theme id so Select can read it back.
-			tempItemObj.name = thema._index.ToString();
-			SceneDirector.BuildButtonMessage(tempItemObj, this, "Select");
-			_objList.Add(thema._index, tempItemObj.transform);
-			_objSelectList.Add(thema._index, tempItemObj.transform.Find("Select").gameObject);
+			itemObj.name = thema._index.ToString();
+			SceneDirector.BuildButtonMessage(itemObj, this, "Select");
+			_objList.Add(thema._index, itemObj.transform);
+			_objSelectList.Add(thema._index, itemObj.transform.Find("Select").gameObject);
 		}
 
 		_grid.Reposition();

@@ -18,17 +18,17 @@ public class PopupShopTownThemaConfirm : PopupBase
 		currency.SetCurrency((int)Item.eCode.CASH, 0);
 		currency.UpdateMyCurrency();
 
-		GameObject childItem = ResManager.GetObject("Prefab/Object/", "Prefab_ShopFacilityThemaItem");
-		GameObject tempItemObj = NGUITools.AddChild(transform.Find("PositionCard").gameObject, childItem);
+		GameObject itemPrefab = ResManager.GetObject("Prefab/Object/", "Prefab_ShopFacilityThemaItem");
+		GameObject itemObj = NGUITools.AddChild(transform.Find("PositionCard").gameObject, itemPrefab);
 
-		UISprite sprite = tempItemObj.transform.Find("Image").GetComponent<UISprite>();
+		UISprite sprite = itemObj.transform.Find("Image").GetComponent<UISprite>();
 		sprite.atlas = ResManager.GetAtlas(_designTownThema._folder, _designTownThema._atlas);
 		sprite.spriteName = _designTownThema._image;
 
-		UILabel label = tempItemObj.transform.Find("Name").GetComponent<UILabel>();
+		UILabel label = itemObj.transform.Find("Name").GetComponent<UILabel>();
 		label.text = string.Format(TableManager.String(52311), TableManager.String(_designTownThema._name));
 
-		Transform stateTransform = tempItemObj.transform.Find("State");
+		Transform stateTransform = itemObj.transform.Find("State");
 		Util.ActiveChild(stateTransform, false);
 		stateTransform.Find("Cost").gameObject.SetActive(true);
 
@@ -48,10 +48,10 @@ public class PopupShopTownThemaConfirm : PopupBase
 	/// </summary>
 	bool CheckBuy()
 	{
-		long needItemCount = Global.Instance.GetInventory().GetItemCount(_designTownThema._needItemType);
-		if (needItemCount < _designTownThema._needItemValue)
+		long haveItemCount = Global.Instance.GetInventory().GetItemCount(_designTownThema._needItemType);
+		if (haveItemCount < _designTownThema._needItemValue)
 		{
-			if (2 == _designTownThema._needItemType)
+			if ((int)Item.eCode.CASH == _designTownThema._needItemType)
 				MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_Two, 60010, callbackCashShop);
 			else
 				InstanceMsg.Instance.AddMsg(53690, InstanceMsg.Position.Top);

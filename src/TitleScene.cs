@@ -164,7 +164,7 @@ public class TitleScene : SceneBase
 		
 				Option.SetLanguage(language);
 			}
-			else if((int)language >= 3)
+			else if(language >= Option.Language.Japanese)
 			{
 				Log.Normal("TitleScene.InitLanguage - 7");
 				if(Application.systemLanguage == SystemLanguage.ChineseTraditional ||
@@ -246,12 +246,12 @@ public class TitleScene : SceneBase
 
 	void callbackRequestPermission(GameObject obj, UIButton btn)
 	{
-		Invoke("RequestPremission", 0.2f);
+		Invoke("RequestPermission", 0.2f);
 		
 		MsgBox.Instance.Close(obj);
 	}
 
-	void RequestPremission()
+	void RequestPermission()
 	{
 		// The flag is set before the request, so the prompt is not shown again even if the user
 		// denies it.

@@ -271,7 +271,7 @@ public class TownScene : SceneBase
 
         FacilityMenu fMenu = null;
         GameObject go = null;
-        Transform tt = null;
+        Transform reward = null;
         ItemCard rewardCard = null;
 
         foreach (KeyValuePair<short, GameObject> slot in _facilityPosList)
@@ -324,16 +324,16 @@ public class TownScene : SceneBase
                     go.transform.Find("NotWorking").gameObject.SetActive(false);
                 }
 
-                tt = go.transform.Find("Reward");
+                reward = go.transform.Find("Reward");
 
                 // A _profit of 0 hides the reward bubble entirely.
                 if (0 == facilityState._profit)
-                    tt.gameObject.SetActive(false);
+                    reward.gameObject.SetActive(false);
                 else
                 {
-                    tt.gameObject.SetActive(true);
+                    reward.gameObject.SetActive(true);
 
-                    Transform iconPos = tt.Find("IconPosition");
+                    Transform iconPos = reward.Find("IconPosition");
                     Util.RemoveChild(iconPos, true);
                     rewardCard = NGUITools.AddChild(iconPos.gameObject, oReward).GetComponent<ItemCard>();
                     // The reward card's collider is disabled so taps reach the facility card
@@ -346,10 +346,10 @@ public class TownScene : SceneBase
                     // that row is missing, the item keeps its default id and count.
                     if (8 == data._type)
                     {
-                        DesignProduction br = TableManager.Instance.GetProduction((int)facilityState._period);
-                        if (null != br)
+                        DesignProduction production = TableManager.Instance.GetProduction((int)facilityState._period);
+                        if (null != production)
                         {
-                            item._designId = br._productionItem;
+                            item._designId = production._productionItem;
                             item._count = facilityState._profit;
                         }
                     }
@@ -527,12 +527,12 @@ public class TownScene : SceneBase
         // not met.
         foreach (KeyValuePair<int, int> change in town._needChangeItemList)
         {
-            if (1 == change.Key)   // Gold
+            if ((int)Item.eCode.GOLD == change.Key)
             {
                 if (change.Value > Global.Instance._GameData._gold)
                     enableTown = false;
             }
-            else if (2 == change.Key)   // Cash
+            else if ((int)Item.eCode.CASH == change.Key)
             {
                 if (change.Value > (Global.Instance._GameData._cash + Global.Instance._GameData._eventCash))
                     enableTown = false;
@@ -595,15 +595,15 @@ public class TownScene : SceneBase
         Transform empty = null;
         if (SelectMode.None == _selectMode)
         {
-            foreach (GameObject facility in _facilityPosList.Values)
+            foreach (GameObject slot in _facilityPosList.Values)
             {
-                empty = facility.transform.Find("Empty");
+                empty = slot.transform.Find("Empty");
                 if (null != empty)
                 {
                     empty.gameObject.SetActive(true);
                 }
 
-                empty = facility.transform.Find("PosSelect");
+                empty = slot.transform.Find("PosSelect");
                 if (null == empty)
                     continue;
 
@@ -851,10 +851,10 @@ public class TownScene : SceneBase
                 return;
             }
 
-            EventDelegate townName = new EventDelegate(this, "OnSubmitTownName");
+            EventDelegate onSubmit = new EventDelegate(this, "OnSubmitTownName");
             InstanceInput.Instance.Reset();
             InstanceInput.Instance.GetInput().characterLimit = 8;
-            InstanceInput.Instance.SetOnSubmit(townName);
+            InstanceInput.Instance.SetOnSubmit(onSubmit);
             InstanceInput.Instance.Select();
         }
         else if (btn.gameObject.name.Equals("Build"))
