@@ -6,12 +6,12 @@ using UnityEngine;
 /// </summary>
 public class PopupDeleteObjectConfirm : PopupBase
 {
-	public delegate void ConfirmDeleage( bool result );
+	public delegate void ConfirmDelegate( bool result );
 
-	private ConfirmDeleage _callBack;
+	private ConfirmDelegate _callBack;
 	private bool _isCheckLeader = false;
 
-	public void InitPopup( ConfirmDeleage del,object[] checkType )
+	public void InitPopup( ConfirmDelegate del,object[] checkType )
 	{	
 		_callBack = del;
 
@@ -22,11 +22,11 @@ public class PopupDeleteObjectConfirm : PopupBase
 
 		for( int i = 0; i < checkType.Length; i++ )
 		{
-			CheckDeleteObject.eCheckType str = (CheckDeleteObject.eCheckType)checkType[i];
+			CheckDeleteObject.eCheckType type = (CheckDeleteObject.eCheckType)checkType[i];
 			// none and size are range markers, not messages.
-			if( str == CheckDeleteObject.eCheckType.none || str == CheckDeleteObject.eCheckType.size) continue;
+			if( type == CheckDeleteObject.eCheckType.none || type == CheckDeleteObject.eCheckType.size) continue;
 
-			if( str == CheckDeleteObject.eCheckType.leader )
+			if( type == CheckDeleteObject.eCheckType.leader )
 			{
 				_isCheckLeader = true;
 				continue;
@@ -34,7 +34,7 @@ public class PopupDeleteObjectConfirm : PopupBase
 			
 			msg = NGUITools.AddChild(grid.gameObject, msgCloneObj).GetComponent<UILabel>();
 			// Each check type value doubles as its string table id.
-			msg.text = TableManager.String((int)str);
+			msg.text = TableManager.String((int)type);
 		}
 		
 		grid.Reposition();
@@ -62,7 +62,7 @@ public class PopupDeleteObjectConfirm : PopupBase
 		}
 	}
 
-	public void CheckLeader( ConfirmDeleage del )
+	public void CheckLeader( ConfirmDelegate del )
 	{
 		_callBack = del;
 
@@ -72,7 +72,7 @@ public class PopupDeleteObjectConfirm : PopupBase
 		UILabel msg = null;
 
 		msg = NGUITools.AddChild(grid.gameObject, msgCloneObj).GetComponent<UILabel>();
-		msg.text = TableManager.String(63305);
+		msg.text = TableManager.String((int)CheckDeleteObject.eCheckType.leader);
 
 		grid.Reposition();
 

@@ -73,9 +73,9 @@ public class PopupGuildCreate : PopupBase
 		{
 			// The label text can still be the placeholder string, which the check below rejects as
 			// an empty name.
-			string name = _nameInput.label.text;
+			string guildName = _nameInput.label.text;
 
-			if (string.IsNullOrEmpty(name) || name.Equals(TableManager.String(60156)))
+			if (string.IsNullOrEmpty(guildName) || guildName.Equals(TableManager.String(60156)))
 			{
 				InstanceMsg.Instance.AddMsg(60402, InstanceMsg.Position.Center, 1.0f);
 				return;
@@ -89,14 +89,14 @@ public class PopupGuildCreate : PopupBase
 				return;
 			}
 
-			if (TableManager.Instance.CheckProhibitedWords(name))
+			if (TableManager.Instance.CheckProhibitedWords(guildName))
 			{
 				MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, 60405);
 				return;
 			}
 
 			// The length rule allows 2 to 12 characters inclusive, counted as UTF-16 code units.
-			if (2 > name.Length || 12 < name.Length)
+			if (2 > guildName.Length || 12 < guildName.Length)
 			{
 				MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, 60404);
 				return;
@@ -106,7 +106,7 @@ public class PopupGuildCreate : PopupBase
 
 			// Any whitespace is rejected, and the name must also match the configured filter
 			// pattern.
-			if (Regex.IsMatch(name, "[\\s]") || !Regex.IsMatch(name, inputFilter))
+			if (Regex.IsMatch(guildName, "[\\s]") || !Regex.IsMatch(guildName, inputFilter))
 			{
 				MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, 60405);
 				return;
@@ -114,7 +114,7 @@ public class PopupGuildCreate : PopupBase
 
 			// Guild creation continues in the emblem popup; this popup stays open under it.
 			PopupGuildAgitEmblemChange popup = PopupManager.Instance.Show<PopupGuildAgitEmblemChange>(PopupManager.PopupType.GuildAgitEmblemChange, Define.PopupAnimation.Open, true);
-			popup.InitPopup(name, (byte)_joinWay, _nationId);
+			popup.InitPopup(guildName, (byte)_joinWay, _nationId);
 		}
 		else if (btn.gameObject.name.Equals("Nation"))
 		{
@@ -133,9 +133,9 @@ public class PopupGuildCreate : PopupBase
 
 	public void OnChange()
 	{
-		string name = _nameInput.label.text;
+		string guildName = _nameInput.label.text;
 
-		if (string.IsNullOrEmpty(name))
+		if (string.IsNullOrEmpty(guildName))
 		{
 			return;
 		}

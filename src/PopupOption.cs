@@ -133,14 +133,14 @@ public class PopupOption : PopupBase
 		string[] usingLang = Global.Instance.GetEnvironmentConfig("USING_LANG").Split(new[]{","}, StringSplitOptions.RemoveEmptyEntries);
 		if (usingLang != null)
 		{
-			List<string> usinglang = new List<string>(usingLang);
-			if (usinglang != null && usinglang.Count > 0)
+			List<string> usingLangList = new List<string>(usingLang);
+			if (usingLangList != null && usingLangList.Count > 0)
 			{
 				for (Option.Language lang = Option.Language.Korean; lang < Option.Language.Max; ++lang)
 				{
 					// The list is compared against the enum's integer value, not its name. The
 					// combo keeps the enum order, not the config order.
-					if (usinglang.Contains(Convert.ToInt32(lang).ToString()))
+					if (usingLangList.Contains(Convert.ToInt32(lang).ToString()))
 					{
 						this._comboList.Add(lang.ToString());
 					}
@@ -343,8 +343,6 @@ public class PopupOption : PopupBase
 	/// </summary>
 	public void SelectLanguage(int select)
 	{
-		SimpleComboBox combo = this.transform.Find("LanguageSetting").Find("List").GetComponent<SimpleComboBox>();
-
 		for (Option.Language lang = Option.Language.Korean; lang < Option.Language.Max; ++lang)
 		{
 			if (this._comboList[select].Equals(lang.ToString()))
@@ -518,9 +516,9 @@ public class PopupOption : PopupBase
 			}
 			else
 			{
-				PopupPlatformLogin _popup = PopupManager.Instance.Show<PopupPlatformLogin>(PopupManager.PopupType.PlatformLogin,Define.PopupAnimation.None, true);
+				PopupPlatformLogin popup = PopupManager.Instance.Show<PopupPlatformLogin>(PopupManager.PopupType.PlatformLogin,Define.PopupAnimation.None, true);
 
-				_popup.InitPopup();
+				popup.InitPopup();
 
 				FacebookManager.Instance.Login(this.callBackIntegration);
 			}
@@ -535,9 +533,9 @@ public class PopupOption : PopupBase
 			}
 			else
 			{
-				PopupPlatformLogin _popup = PopupManager.Instance.Show<PopupPlatformLogin>(PopupManager.PopupType.PlatformLogin,Define.PopupAnimation.None, true);
+				PopupPlatformLogin popup = PopupManager.Instance.Show<PopupPlatformLogin>(PopupManager.PopupType.PlatformLogin,Define.PopupAnimation.None, true);
 
-				_popup.InitPopup();
+				popup.InitPopup();
 
 				GameServicesManager.Instance.Login(this.callBackIntegration);
 			}
@@ -545,9 +543,9 @@ public class PopupOption : PopupBase
 		else if (btn.gameObject.name.Equals("AppleLogin") == true)
 		{
 			// The Apple button always starts a login. It is hidden while a LoginID is held.
-			PopupPlatformLogin _popup = PopupManager.Instance.Show<PopupPlatformLogin>(PopupManager.PopupType.PlatformLogin,Define.PopupAnimation.None, true);
+			PopupPlatformLogin popup = PopupManager.Instance.Show<PopupPlatformLogin>(PopupManager.PopupType.PlatformLogin,Define.PopupAnimation.None, true);
 
-			_popup.InitPopup();
+			popup.InitPopup();
 
 			GameServicesManager.Instance.Login(this.callBackIntegration);
 		}
@@ -556,8 +554,8 @@ public class PopupOption : PopupBase
 			// Help opens only on mobile. Elsewhere the button does nothing.
 			if (Application.isMobilePlatform == true)
 			{
-				string id = TableManager.Instance.GetGameConfig("HELP_URL");
-				HelpShiftManager.Instance.ShowUrl(id);
+				string helpUrl = TableManager.Instance.GetGameConfig("HELP_URL");
+				HelpShiftManager.Instance.ShowUrl(helpUrl);
 			}
 		}
 		else if (btn.gameObject.name.Equals("Cafe") == true)
@@ -578,9 +576,9 @@ public class PopupOption : PopupBase
 			}
 			else
 			{
-				PopupUniWebView _popup = PopupManager.Instance.Show<PopupUniWebView>(PopupManager.PopupType.WebView, Define.PopupAnimation.None, true);
+				PopupUniWebView popup = PopupManager.Instance.Show<PopupUniWebView>(PopupManager.PopupType.WebView, Define.PopupAnimation.None, true);
 
-				_popup.InitPopup(url, null);
+				popup.InitPopup(url, null);
 			}
 		}
 		else if(btn.gameObject.name.Equals("Copy") == true)
@@ -839,11 +837,11 @@ public class PopupOption : PopupBase
 public class PopupPlatformLogin : PopupBase
 {
 	// 팝업 초기화.
-	public void InitPopup(float autuCloseTime = 0f)
+	public void InitPopup(float autoCloseTime = 0f)
 	{
-		if (autuCloseTime > 0.0f)
+		if (autoCloseTime > 0.0f)
 		{
-			this.Invoke("ClosePopup", autuCloseTime);
+			this.Invoke("ClosePopup", autoCloseTime);
 		}
 	}
 

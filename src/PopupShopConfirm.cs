@@ -132,8 +132,8 @@ public class PopupShopConfirm : PopupBase
 	/// </summary>
 	private void CheckMaxMultipleCount()
 	{
-		// Total cost of buying the full multiple; named maxCount but holds a price.
-		int maxCount = _designShop._price * _designShop._multiple;
+		// Total cost of buying the full multiple.
+		int totalPrice = _designShop._price * _designShop._multiple;
 
 		_maxCount = _designShop._multiple;
 		if(0 < _designShop._sellType)
@@ -142,7 +142,7 @@ public class PopupShopConfirm : PopupBase
 
 			long count = Global.Instance.GetInventory().GetItemCount(costItemData._index);
 
-			if(count < maxCount)
+			if(count < totalPrice)
 			{
 				// Integer division rounds down to whole units affordable; a price of 0 here would
 				// throw.
@@ -421,16 +421,16 @@ public class PopupShopConfirm : PopupBase
 									// a buy at 14:37 resets at 15:00.
 									limitTime = limitTime.AddMinutes(-limitTime.Minute).AddSeconds(-limitTime.Second).AddMilliseconds(-limitTime.Millisecond);
 									TimeSpan time = limitTime - curTime;
-									time = time.Add(new TimeSpan((int)1, (int)0, (int)0));
-									if(time.TotalSeconds < (int)60)
+									time = time.Add(new TimeSpan(1, 0, 0));
+									if(time.TotalSeconds < 60)
 									{
 										limitedMessage += string.Format(TableManager.String(60035));
 									}
-									else if(time.TotalMinutes < (int)60)
+									else if(time.TotalMinutes < 60)
 									{
 										limitedMessage += string.Format(TableManager.String(60034), time.TotalMinutes);
 									}
-									else if(time.TotalHours < (int)24)
+									else if(time.TotalHours < 24)
 									{
 										limitedMessage += string.Format(TableManager.String(60033), time.TotalHours);
 									}
@@ -446,16 +446,16 @@ public class PopupShopConfirm : PopupBase
 									// the next daily reset.
 									limitTime = limitTime.AddHours(-limitTime.Hour).AddMinutes(-limitTime.Minute).AddSeconds(-limitTime.Second).AddMilliseconds(-limitTime.Millisecond);
 									TimeSpan time = limitTime - curTime;
-									time = time.Add(new TimeSpan((int)1, (int)0, (int)0, (int)0));
-									if(time.TotalSeconds < (int)60)
+									time = time.Add(new TimeSpan(1, 0, 0, 0));
+									if(time.TotalSeconds < 60)
 									{
 										limitedMessage += string.Format(TableManager.String(60035));
 									}
-									else if(time.TotalMinutes < (int)60)
+									else if(time.TotalMinutes < 60)
 									{
 										limitedMessage += string.Format(TableManager.String(60034), time.TotalMinutes);
 									}
-									else if(time.TotalHours < (int)24)
+									else if(time.TotalHours < 24)
 									{
 										limitedMessage += string.Format(TableManager.String(60033), time.TotalHours);
 									}
@@ -477,15 +477,15 @@ public class PopupShopConfirm : PopupBase
 									}while(DayOfWeek.Monday != limitTime.DayOfWeek);
 
 									TimeSpan time = limitTime - curTime;
-									if(time.TotalSeconds < (int)60)
+									if(time.TotalSeconds < 60)
 									{
 										limitedMessage += string.Format(TableManager.String(60035));
 									}
-									else if(time.TotalMinutes < (int)60)
+									else if(time.TotalMinutes < 60)
 									{
 										limitedMessage += string.Format(TableManager.String(60034), time.TotalMinutes);
 									}
-									else if(time.TotalHours < (int)24)
+									else if(time.TotalHours < 24)
 									{
 										limitedMessage += string.Format(TableManager.String(60033), time.TotalHours);
 									}
@@ -507,15 +507,15 @@ public class PopupShopConfirm : PopupBase
 									}while(1 != limitTime.Day);
 
 									TimeSpan time = limitTime - curTime;
-									if(time.TotalSeconds < (int)60)
+									if(time.TotalSeconds < 60)
 									{
 										limitedMessage += string.Format(TableManager.String(60035));
 									}
-									else if(time.TotalMinutes < (int)60)
+									else if(time.TotalMinutes < 60)
 									{
 										limitedMessage += string.Format(TableManager.String(60034), time.TotalMinutes);
 									}
-									else if(time.TotalHours < (int)24)
+									else if(time.TotalHours < 24)
 									{
 										limitedMessage += string.Format(TableManager.String(60033), time.TotalHours);
 									}
@@ -691,7 +691,7 @@ public class PopupShopConfirm : PopupBase
 		{
 			//block
 			WWWData.removeShopIndicator();
-			MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, string.Format("{0}", iabBlockMsg));
+			MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, iabBlockMsg);
 			return;
 		}
 
@@ -803,10 +803,10 @@ public class PopupShopConfirm : PopupBase
 	/// The flag is not cleared on success or failure, so Close stays blocked until the popup is
 	/// closed another way.
 	/// </summary>
-	public void OnAds(int isShow)
+	public void OnAds(int result)
 	{
 		//0 == 광고준비중, 1 == 광고성공, 2 == 광고실패
-		if(0 == isShow)
+		if(0 == result)
 		{
 			_isAds = false;
 
@@ -814,7 +814,7 @@ public class PopupShopConfirm : PopupBase
 			PopupManager.Instance.Close(gameObject, Define.PopupAnimation.Close);
 
 		}
-		else if(2 == isShow)
+		else if(2 == result)
 		{
         	MsgBox.Instance.Show(MsgBox.MSGBOXTYPE.MsgBox_One, 53604, OnAdsNotShow);
 		}

@@ -15,7 +15,7 @@ public class CoreUiTests
 		return texts;
 	}
 
-	private static PopupDeleteObjectConfirm ShowDelete(PopupDeleteObjectConfirm.ConfirmDeleage del, params object[] types)
+	private static PopupDeleteObjectConfirm ShowDelete(PopupDeleteObjectConfirm.ConfirmDelegate del, params object[] types)
 	{
 		PopupDeleteObjectConfirm popup = PopupManager.Instance.Show<PopupDeleteObjectConfirm>(PopupManager.PopupType.DeleteObjectConfirm);
 		popup.InitPopup(del, types);
