@@ -37,7 +37,7 @@ public class PopupDungeonManage : PopupBase
 
     private UILabel _dungeonCountLabel;
 
-    private GameObject _prevDungeon;
+    private GameObject _selectedHighlight;
 
     public void InitPopup()
     {
@@ -54,9 +54,9 @@ public class PopupDungeonManage : PopupBase
 
         for (int n = 0; n < 3; n++)
         {
-            MonsterCard mosterCard = _dungeonInfoForm.Find("MonsterInfo").Find("Monster" + (n + 1)).Find("Card").GetComponentInChildren<MonsterCard>();
-            _monsterCard.Add(mosterCard);
-            SceneDirector.BuildButtonMessage(mosterCard.gameObject, this, "onMonster");
+            MonsterCard monsterCard = _dungeonInfoForm.Find("MonsterInfo").Find("Monster" + (n + 1)).Find("Card").GetComponentInChildren<MonsterCard>();
+            _monsterCard.Add(monsterCard);
+            SceneDirector.BuildButtonMessage(monsterCard.gameObject, this, "onMonster");
         }
         _characterCard = _dungeonInfoForm.Find("CharacterInfo").Find("Card").GetChild(0).GetComponent<CharacterCard>();
         SceneDirector.BuildButtonMessage(_characterCard.gameObject, this, "onCharacter");
@@ -350,13 +350,13 @@ public class PopupDungeonManage : PopupBase
         if (_selectDungeonIdx == dungeonIdx)
             return;
 
-        if (null != _prevDungeon)
-            _prevDungeon.SetActive(false);
+        if (null != _selectedHighlight)
+            _selectedHighlight.SetActive(false);
 
         // The highlight object of the newly selected row is kept so it can be hidden on the next
         // selection.
-        _prevDungeon = btn.transform.Find("Sellect").gameObject;
-        _prevDungeon.SetActive(true);
+        _selectedHighlight = btn.transform.Find("Sellect").gameObject;
+        _selectedHighlight.SetActive(true);
 
         _moveDungeon.SetActive(true);
 
@@ -375,7 +375,7 @@ public class PopupDungeonManage : PopupBase
         UISprite sprite = null;
         UILabel label = null;
 
-        Transform monster = _dungeonInfoForm.Find("MonsterInfo");
+        Transform monsterInfo = _dungeonInfoForm.Find("MonsterInfo");
         List<long> monsterIdx = new List<long>();
         monsterIdx.Add(data._monSlot1);
         monsterIdx.Add(data._monSlot2);
@@ -394,33 +394,33 @@ public class PopupDungeonManage : PopupBase
             {
                 designMonCon = monsterData.GetDesignMonsterConditionPenalty(data);
 
-                sprite = monster.Find("Monster" + (n + 1)).Find("ConditionIcon").GetComponent<UISprite>();
+                sprite = monsterInfo.Find("Monster" + (n + 1)).Find("ConditionIcon").GetComponent<UISprite>();
                 sprite.enabled = true;
                 sprite.spriteName = designMonCon._image;
 
-                label = monster.Find("Monster" + (n + 1)).Find("Condition").GetComponent<UILabel>();
+                label = monsterInfo.Find("Monster" + (n + 1)).Find("Condition").GetComponent<UILabel>();
                 label.text = TableManager.String(designMonCon._name);
 
-                sprite = monster.Find("Monster" + (n + 1)).Find("Background").GetComponent<UISprite>();
+                sprite = monsterInfo.Find("Monster" + (n + 1)).Find("Background").GetComponent<UISprite>();
                 sprite.enabled = true;
                 sprite.spriteName = designMonCon.getCard();
 
-                sprite = monster.Find("Monster" + (n + 1)).Find("Background").Find("Tap").GetComponent<UISprite>();
+                sprite = monsterInfo.Find("Monster" + (n + 1)).Find("Background").Find("Tap").GetComponent<UISprite>();
                 sprite.enabled = true;
                 sprite.spriteName = designMonCon._tabImage;
             }
             else
             {
-                sprite = monster.Find("Monster" + (n + 1)).Find("ConditionIcon").GetComponent<UISprite>();
+                sprite = monsterInfo.Find("Monster" + (n + 1)).Find("ConditionIcon").GetComponent<UISprite>();
                 sprite.enabled = false;
 
-                label = monster.Find("Monster" + (n + 1)).Find("Condition").GetComponent<UILabel>();
+                label = monsterInfo.Find("Monster" + (n + 1)).Find("Condition").GetComponent<UILabel>();
                 label.text = string.Empty;
 
-                sprite = monster.Find("Monster" + (n + 1)).Find("Background").GetComponent<UISprite>();
+                sprite = monsterInfo.Find("Monster" + (n + 1)).Find("Background").GetComponent<UISprite>();
                 sprite.enabled = false;
 
-                sprite = monster.Find("Monster" + (n + 1)).Find("Background").Find("Tap").GetComponent<UISprite>();
+                sprite = monsterInfo.Find("Monster" + (n + 1)).Find("Background").Find("Tap").GetComponent<UISprite>();
                 sprite.enabled = false;
             }
         }
@@ -665,8 +665,8 @@ public class PopupDungeonManage : PopupBase
         _objDemand.SetActive(!_isReserves);
         _objReserves.SetActive(_isReserves);
 
-        List<long> monster = new List<long>();
-        int tmpValue = 0;
+        List<long> monsterIdx = new List<long>();
+        int demand = 0;
         Monster monsterData = null;
         DesignMonster designMon = null;
         DesignMonsterConditionPenalty designMonPenalty = null;
@@ -706,14 +706,14 @@ public class PopupDungeonManage : PopupBase
                 // Demand
                 item.Value.color = Color.white;
 
-                monster.Clear();
-                monster.Add(data._monSlot1);
-                monster.Add(data._monSlot2);
-                monster.Add(data._monSlot3);
-                tmpValue = 0;
-                for (int n = 0; n < monster.Count; n++)
+                monsterIdx.Clear();
+                monsterIdx.Add(data._monSlot1);
+                monsterIdx.Add(data._monSlot2);
+                monsterIdx.Add(data._monSlot3);
+                demand = 0;
+                for (int n = 0; n < monsterIdx.Count; n++)
                 {
-                    monsterData = Global.Instance.GetInventory().GetMonsterData(monster[n]);
+                    monsterData = Global.Instance.GetInventory().GetMonsterData(monsterIdx[n]);
                     if (null == monsterData)
                         continue;
 
@@ -729,20 +729,20 @@ public class PopupDungeonManage : PopupBase
                     // Penalty is in units of 1/10000, so 10000 keeps the full value. Example:
                     // total 120 with penalty 7500 gives 120 * 0.75 = 90.0, plus 0.005, truncated
                     // to 90. The 0.005 stops values like 89.9999 from dropping a whole point.
-                    tmpValue += (int)Math.Truncate(total * designMonPenalty._penalty / 10000.0 + 0.005);
+                    demand += (int)Math.Truncate(total * designMonPenalty._penalty / 10000.0 + 0.005);
                 }
 
-                tmpValue += data.GetStyle();
+                demand += data.GetStyle();
                 int size = data.GetSize();
 
                 // Occupancy (%)
-                int per = (int)Math.Truncate(((double)tmpValue / (double)size) * 100.0 + 0.005);
+                int per = (int)Math.Truncate(((double)demand / (double)size) * 100.0 + 0.005);
 
                 // The state name comes from the percentage, not the raw counts, so dungeons of
                 // different sizes with the same ratio show the same state.
                 DesignDungeonState designState = TableManager.Instance.GetDungeonState(per);
 
-                item.Value.text = string.Format(_formatDemand, tmpValue, size, TableManager.String(designState._name));
+                item.Value.text = string.Format(_formatDemand, demand, size, TableManager.String(designState._name));
             }
         }
     }

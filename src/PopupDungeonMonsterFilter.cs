@@ -48,8 +48,8 @@ public class PopupDungeonMonsterFilter : PopupBase
             _enchantMax = 0;
             _adventurers.Clear();
             _adventurers.Add(0);
-            foreach (KeyValuePair<int, DesignAdventurer> tmp in TableManager.Instance._dicDesignAdventurer)
-                _adventurers.Add(tmp.Value._index);
+            foreach (KeyValuePair<int, DesignAdventurer> pair in TableManager.Instance._dicDesignAdventurer)
+                _adventurers.Add(pair.Value._index);
         }
 
         /// <summary>
@@ -110,8 +110,8 @@ public class PopupDungeonMonsterFilter : PopupBase
     GameObject _prefab;
     UIScrollView _scroll;
     UIGrid _grid;
-    Dictionary<int, UISprite> _objs = new Dictionary<int, UISprite>();
-    Dictionary<int, UIButton> _objBtns = new Dictionary<int, UIButton>();
+    Dictionary<int, UISprite> _adventurerSprites = new Dictionary<int, UISprite>();
+    Dictionary<int, UIButton> _adventurerBtns = new Dictionary<int, UIButton>();
 
     public void InitPopup()
     {
@@ -126,23 +126,23 @@ public class PopupDungeonMonsterFilter : PopupBase
         _attrBtns.Clear();
         _conds.Clear();
         _condBtns.Clear();
-        foreach (UIButton tmp in transform.Find("GradeOption").Find("Filter1").GetComponentsInChildren<UIButton>())
+        foreach (UIButton button in transform.Find("GradeOption").Find("Filter1").GetComponentsInChildren<UIButton>())
         {
             // The key comes from the digits after the 6-character "Button" prefix. Every child
             // with a UIButton under Filter1 must be named that way, or int.Parse throws. A number
             // repeated within one group makes Add throw.
-            _grades.Add(int.Parse(tmp.gameObject.name.Substring(6, tmp.gameObject.name.Length - 6)), tmp.gameObject.GetComponent<UISprite>());
-            _gradeBtns.Add(int.Parse(tmp.gameObject.name.Substring(6, tmp.gameObject.name.Length - 6)), tmp.gameObject.GetComponent<UIButton>());
+            _grades.Add(int.Parse(button.gameObject.name.Substring(6, button.gameObject.name.Length - 6)), button.gameObject.GetComponent<UISprite>());
+            _gradeBtns.Add(int.Parse(button.gameObject.name.Substring(6, button.gameObject.name.Length - 6)), button.gameObject.GetComponent<UIButton>());
         }
-        foreach (UIButton tmp in transform.Find("AttributeOption").Find("Filter1").GetComponentsInChildren<UIButton>())
+        foreach (UIButton button in transform.Find("AttributeOption").Find("Filter1").GetComponentsInChildren<UIButton>())
         {
-            _attrs.Add(int.Parse(tmp.gameObject.name.Substring(6, tmp.gameObject.name.Length - 6)), tmp.gameObject.GetComponent<UISprite>());
-            _attrBtns.Add(int.Parse(tmp.gameObject.name.Substring(6, tmp.gameObject.name.Length - 6)), tmp.gameObject.GetComponent<UIButton>());
+            _attrs.Add(int.Parse(button.gameObject.name.Substring(6, button.gameObject.name.Length - 6)), button.gameObject.GetComponent<UISprite>());
+            _attrBtns.Add(int.Parse(button.gameObject.name.Substring(6, button.gameObject.name.Length - 6)), button.gameObject.GetComponent<UIButton>());
         }
-        foreach (UIButton tmp in transform.Find("ConditionOption").Find("Filter1").GetComponentsInChildren<UIButton>())
+        foreach (UIButton button in transform.Find("ConditionOption").Find("Filter1").GetComponentsInChildren<UIButton>())
         {
-            _conds.Add(int.Parse(tmp.gameObject.name.Substring(6, tmp.gameObject.name.Length - 6)), tmp.gameObject.GetComponent<UISprite>());
-            _condBtns.Add(int.Parse(tmp.gameObject.name.Substring(6, tmp.gameObject.name.Length - 6)), tmp.gameObject.GetComponent<UIButton>());
+            _conds.Add(int.Parse(button.gameObject.name.Substring(6, button.gameObject.name.Length - 6)), button.gameObject.GetComponent<UISprite>());
+            _condBtns.Add(int.Parse(button.gameObject.name.Substring(6, button.gameObject.name.Length - 6)), button.gameObject.GetComponent<UIButton>());
         }
 
         EventDelegate eventDelegate = null;
@@ -204,26 +204,26 @@ public class PopupDungeonMonsterFilter : PopupBase
     {
         // DestroyImmediate rather than Destroy, so the old rows are gone before Reposition lays
         // out the grid this frame.
-        foreach (KeyValuePair<int, UISprite> tmp in _objs)
-            NGUITools.DestroyImmediate(tmp.Value.gameObject);
-        _objs.Clear();
-        _objBtns.Clear();
+        foreach (KeyValuePair<int, UISprite> pair in _adventurerSprites)
+            NGUITools.DestroyImmediate(pair.Value.gameObject);
+        _adventurerSprites.Clear();
+        _adventurerBtns.Clear();
 
         GameObject obj = NGUITools.AddChild(_grid.gameObject, _prefab);
-        obj.name = string.Format("{0}", 0);
+        obj.name = "0";
         UILabel label = obj.transform.Find("Label").GetComponent<UILabel>();
         label.text = TableManager.String(54201);
-        _objs.Add(0, obj.GetComponent<UISprite>());
-        _objBtns.Add(0, obj.GetComponent<UIButton>());
+        _adventurerSprites.Add(0, obj.GetComponent<UISprite>());
+        _adventurerBtns.Add(0, obj.GetComponent<UIButton>());
 
-        foreach (KeyValuePair<int, DesignAdventurer> tmp in TableManager.Instance._dicDesignAdventurer)
+        foreach (KeyValuePair<int, DesignAdventurer> pair in TableManager.Instance._dicDesignAdventurer)
         {
             obj = NGUITools.AddChild(_grid.gameObject, _prefab);
-            obj.name = string.Format("{0}", tmp.Value._index);
+            obj.name = string.Format("{0}", pair.Value._index);
             label = obj.transform.Find("Label").GetComponent<UILabel>();
-            label.text = TableManager.String(tmp.Value._name);
-            _objs.Add(tmp.Value._index, obj.GetComponent<UISprite>());
-            _objBtns.Add(tmp.Value._index, obj.GetComponent<UIButton>());
+            label.text = TableManager.String(pair.Value._name);
+            _adventurerSprites.Add(pair.Value._index, obj.GetComponent<UISprite>());
+            _adventurerBtns.Add(pair.Value._index, obj.GetComponent<UIButton>());
         }
         _grid.Reposition();
         _scroll.ResetPosition();
@@ -250,9 +250,9 @@ public class PopupDungeonMonsterFilter : PopupBase
         SetBtn(_lv, _lvBtn, _filter._lvEnable);
         SetBtn(_enchant, _enchantBtn, _filter._enchantEnable);
 
-        SetBtn(_objs[0], _objBtns[0], _filter._adventurers.Contains(0));
-        foreach (KeyValuePair<int, DesignAdventurer> tmp in TableManager.Instance._dicDesignAdventurer)
-            SetBtn(_objs[tmp.Value._index], _objBtns[tmp.Value._index], _filter._adventurers.Contains(tmp.Value._index));
+        SetBtn(_adventurerSprites[0], _adventurerBtns[0], _filter._adventurers.Contains(0));
+        foreach (KeyValuePair<int, DesignAdventurer> pair in TableManager.Instance._dicDesignAdventurer)
+            SetBtn(_adventurerSprites[pair.Value._index], _adventurerBtns[pair.Value._index], _filter._adventurers.Contains(pair.Value._index));
     }
 
     /// <summary>
@@ -399,18 +399,18 @@ public class PopupDungeonMonsterFilter : PopupBase
             else
             {
                 bits = Util.setBit(bits, pos);
-                bool bResult = true;
+                bool allOptionsOn = true;
                 // Start at 2 because bit 1 is the "all" flag itself, not one of the options
                 // checked.
                 for (int i = 2; i <= length; i++)
                 {
                     if (false == Util.isBit(bits, i))
                     {
-                        bResult = false;
+                        allOptionsOn = false;
                         break;
                     }
                 }
-                if (true == bResult)
+                if (true == allOptionsOn)
                 {
                     bits = Util.setBit(bits, 1);
                 }
@@ -488,9 +488,9 @@ public class PopupDungeonMonsterFilter : PopupBase
                 else
                 {
                     _filter._adventurers.Clear();
-                    foreach (KeyValuePair<int, DesignAdventurer> tmp in TableManager.Instance._dicDesignAdventurer)
+                    foreach (KeyValuePair<int, DesignAdventurer> pair in TableManager.Instance._dicDesignAdventurer)
                     {
-                        _filter._adventurers.Add(tmp.Value._index);
+                        _filter._adventurers.Add(pair.Value._index);
                     }
                     _filter._adventurers.Add(0);
                 }
@@ -507,18 +507,18 @@ public class PopupDungeonMonsterFilter : PopupBase
                 else
                 {
                     _filter._adventurers.Add(idx);
-                    bool bFound = true;
-                    foreach (KeyValuePair<int, DesignAdventurer> tmp in TableManager.Instance._dicDesignAdventurer)
+                    bool allSelected = true;
+                    foreach (KeyValuePair<int, DesignAdventurer> pair in TableManager.Instance._dicDesignAdventurer)
                     {
-                        if (!_filter._adventurers.Contains(tmp.Value._index))
+                        if (!_filter._adventurers.Contains(pair.Value._index))
                         {
-                            bFound = false;
+                            allSelected = false;
                             break;
                         }
                     }
                     // 0 is added only once every table entry is in the list. The Contains check
                     // keeps 0 from being added twice.
-                    if (true == bFound && !_filter._adventurers.Contains(0))
+                    if (true == allSelected && !_filter._adventurers.Contains(0))
                         _filter._adventurers.Add(0);
                 }
             }

@@ -265,14 +265,14 @@ public class PopupDungeonRemodel : PopupBase
 		label.text = string.Empty;
 		if(0 < _designDungeon._needHonor)
 		{
-			label.text =  string.Format("{0}", string.Format(_formatCondition, TableManager.String(50302), honorString));
+			label.text = string.Format(_formatCondition, TableManager.String(50302), honorString);
 		}
 		if(0 < _designDungeon._needIndustryType)
 		{
 			// A newline separates the entries only when an honor line was already written.
 			if(string.IsNullOrEmpty(label.text))
             {
-				label.text = string.Format("{0}",industryString);
+				label.text = industryString;
 			}
 			else
             {
@@ -286,8 +286,8 @@ public class PopupDungeonRemodel : PopupBase
 		{
 			// The FindInfo button is shown only in book mode, and only when some world lists this
 			// dungeon for exploration.
-			Dictionary<int, DesignWorld> dungeonIdToWorldId = TableManager.Instance.GetExploreDungeonFromDungeonIdToWorldList(_selectDungeonID);
-			if (null != dungeonIdToWorldId && 0 < dungeonIdToWorldId.Count) 
+			Dictionary<int, DesignWorld> worlds = TableManager.Instance.GetExploreDungeonFromDungeonIdToWorldList(_selectDungeonID);
+			if (null != worlds && 0 < worlds.Count) 
 			{
 				_findInfo.SetActive(true);
 			}
@@ -305,18 +305,17 @@ public class PopupDungeonRemodel : PopupBase
 		Transform t_3btns = transform.Find("3btns");
 		Transform t_2btns = transform.Find("2btns");
 
-		var _bookData = _designDungeon;
 		// The item path exists only when the design has a positive item type and a positive count.
 		// Otherwise the two-button layout is used.
-		if(1 > _bookData._needRemodelingItemType2 || 1 > _bookData._needRemodelingItemValue2)
+		if(1 > _designDungeon._needRemodelingItemType2 || 1 > _designDungeon._needRemodelingItemValue2)
 		{
 			t_3btns.gameObject.SetActive(false);
 			t_2btns.gameObject.SetActive(true);
 			return;
 		}
 
-		var _DesignItem = TableManager.Instance.GetDesignItem(_bookData._needRemodelingItemType2);
-		if(_DesignItem == null)
+		var designItem = TableManager.Instance.GetDesignItem(_designDungeon._needRemodelingItemType2);
+		if(designItem == null)
 		{
 			t_3btns.gameObject.SetActive(false);
 			t_2btns.gameObject.SetActive(true);
@@ -331,19 +330,19 @@ public class PopupDungeonRemodel : PopupBase
 			return;
 		}
 
-		long _realCount = Global.Instance.GetInventory().GetItemCount(_bookData._needRemodelingItemType2);
-		bool _Lack = _realCount < _bookData._needRemodelingItemValue2;
+		long ownedCount = Global.Instance.GetInventory().GetItemCount(_designDungeon._needRemodelingItemType2);
+		bool isLacking = ownedCount < _designDungeon._needRemodelingItemValue2;
 
 		t_3btns.gameObject.SetActive(true);
 		t_2btns.gameObject.SetActive(false);
 
 		Transform t_Price = t_3btns.Find("ItemUse").Find("Price");
 		UISprite s_card = t_Price.GetComponent<UISprite>();
-		ResManager.SetAtlasRound(ref s_card, ref _DesignItem);
+		ResManager.SetAtlasRound(ref s_card, ref designItem);
 
 		UILabel l_Exchange_Count = t_Price.Find("Label").GetComponent<UILabel>();
 		// The count label uses a different text when the player holds fewer items than required.
-		l_Exchange_Count.text = string.Format(TableManager.String(_Lack ? 52236 : 52235), _realCount, _bookData._needRemodelingItemValue2);
+		l_Exchange_Count.text = string.Format(TableManager.String(isLacking ? 52236 : 52235), ownedCount, _designDungeon._needRemodelingItemValue2);
 	}
 
 	/// <summary>
@@ -416,7 +415,7 @@ public class PopupDungeonRemodel : PopupBase
 			www._inputParam._dungeonId		= _dungeon._dungeonId;
 			www._inputParam._changeDungeonId= _selectDungeonID;
 			// The pressed button is handed to the request along with the remodel data.
-			www._reqButton					= btn as UIButton;
+			www._reqButton					= btn;
 			www.Req();
 
 			return;
@@ -452,12 +451,10 @@ public class PopupDungeonRemodel : PopupBase
 				return;
 			}
 
-			var _bookData = _designDungeon;
-
-			long _realCount = Global.Instance.GetInventory().GetItemCount(_bookData._needRemodelingItemType2);
+			long ownedCount = Global.Instance.GetInventory().GetItemCount(_designDungeon._needRemodelingItemType2);
 			// The item count is checked again at press time, because the label was built when the
 			// selection was made.
-			if(_realCount < _bookData._needRemodelingItemValue2)
+			if(ownedCount < _designDungeon._needRemodelingItemValue2)
 			{
 				InstanceMsg.Instance.AddMsg(TableManager.String(52233), InstanceMsg.Position.Top, 1f);
 				return;
@@ -467,7 +464,7 @@ public class PopupDungeonRemodel : PopupBase
 			www._inputParam._dungeonIdx		= _dungeon._idx;
 			www._inputParam._dungeonId		= _dungeon._dungeonId;
 			www._inputParam._changeDungeonId= _selectDungeonID;
-			www._reqButton					= btn as UIButton;
+			www._reqButton					= btn;
 			www.Req();
 			return;
 		}
@@ -497,8 +494,8 @@ public class PopupDungeonRemodel : PopupBase
 		{
 			// This repeats the lookup made when the button was shown, so a click opens the drop
 			// popup only when worlds exist.
-			Dictionary<int, DesignWorld> dungeonIdToWorldId = TableManager.Instance.GetExploreDungeonFromDungeonIdToWorldList(_designDungeon._index);
-			if (null != dungeonIdToWorldId && 0 < dungeonIdToWorldId.Count) 
+			Dictionary<int, DesignWorld> worlds = TableManager.Instance.GetExploreDungeonFromDungeonIdToWorldList(_designDungeon._index);
+			if (null != worlds && 0 < worlds.Count) 
 			{
 				PopupBookDungeonDrop popUp = PopupManager.Instance.Show<PopupBookDungeonDrop>(PopupManager.PopupType.BookDungeonDrop, Define.PopupAnimation.Open);
 				popUp.InitPopup(_designDungeon._index);
@@ -530,7 +527,7 @@ public class PopupDungeonRemodel : PopupBase
 		Transform slotTF = null;
 		UIButton button = null;
 
-		GameObject sample = ResManager.GetObject("Prefab/Object/", "Prefab_ItemCard");
+		GameObject itemCardPrefab = ResManager.GetObject("Prefab/Object/", "Prefab_ItemCard");
 		
 		if(PopupDungeonManage.Production.Resource == _curProduction)
 		{
@@ -555,7 +552,7 @@ public class PopupDungeonRemodel : PopupBase
 				// Slots are named Slot1, Slot2 and so on. The list index is shifted by one to
 				// match.
 				slotTF = productionObjectTF.Find("Slot"+(i+1));
-				GameObject go = NGUITools.AddChild(slotTF.gameObject, sample);
+				GameObject go = NGUITools.AddChild(slotTF.gameObject, itemCardPrefab);
 				ItemCard card = go.GetComponent<ItemCard>();
 				Item item = new Item();
 				item._designId = resourceType._resourceList[i]._itemId;
@@ -592,7 +589,7 @@ public class PopupDungeonRemodel : PopupBase
 			for(int i = 0; i < relicType._relicList.Count; ++i)
 			{
 				slotTF = productionObjectTF.Find("Slot"+(i+1));
-				GameObject go = NGUITools.AddChild(slotTF.gameObject, sample);
+				GameObject go = NGUITools.AddChild(slotTF.gameObject, itemCardPrefab);
 				ItemCard card = go.GetComponent<ItemCard>();
 				Item item = new Item();
 				item._designId = relicType._relicList[i]._itemId;
