@@ -254,12 +254,12 @@ public class PopupCollection : PopupBase
 				GameObject obj = NGUITools.AddChild( grid.gameObject, _prefabMonCard );
 				MonsterCard card = obj.GetComponent<MonsterCard>();
 
-				Monster character = new Monster();
-				character._designId = col._value;
-				character._enchantLevel = col._enchant;
-				character._isCondition = true;
+				Monster monster = new Monster();
+				monster._designId = col._value;
+				monster._enchantLevel = col._enchant;
+				monster._isCondition = true;
 
-				card.setCard( character, BaseCard.CardType.Monster_Normal, false, null );
+				card.setCard( monster, BaseCard.CardType.Monster_Normal, false, null );
 
 				if( col._isMatch )
 				{
@@ -267,7 +267,7 @@ public class PopupCollection : PopupBase
 				}
 				else
 				{
-					if( !character.getDesignData()._isAlbum )
+					if( !monster.getDesignData()._isAlbum )
 					{
 						card.transform.Find( "On" ).gameObject.SetActive( false );
 
@@ -413,8 +413,6 @@ public class PopupCollection : PopupBase
 					MsgBox.Instance.Show( MsgBox.MSGBOXTYPE.MsgBox_One, 60089, OnRefresh );
 					return;
 				}
-
-				Global.Instance._GameData._eventCollections.TryGetValue( id, out design );
 			}
 			
 			WWWCollectionReward www = WebConnector.Instance.Add<WWWCollectionReward>();

@@ -30,17 +30,17 @@ public class PopupCollectionGetReward : PopupBase
 		UIGrid grid = transform.Find( "RewardList" ).Find( "Grid" ).GetComponent<UIGrid>();
 
 		// Reward entries whose item design is missing are skipped and leave no empty slot.
-		foreach( DesignCollection.DataReward rws in design._rewards )
+		foreach( DesignCollection.DataReward reward in design._rewards )
 		{
-			DesignItem designItem = TableManager.Instance.GetDesignItem( rws._type );
+			DesignItem designItem = TableManager.Instance.GetDesignItem( reward._type );
 			if( designItem != null )
 			{
 				GameObject obj = NGUITools.AddChild( grid.gameObject, prefabItem );
 				ItemCard card = obj.GetComponent<ItemCard>();
 
 				Item item = new Item();
-				item._designId = rws._type;
-				item._count = rws._value;
+				item._designId = reward._type;
+				item._count = reward._value;
 				item._isCondition = true;
 
 				card.setCard( item, BaseCard.CardType.Item_Normal, false, null );

@@ -96,11 +96,11 @@ public class PopupDailyLoginEvent : PopupBase
 	{
 		byte today = Global.Instance.GetInventory().GetLoginEventToday();
 
-		CompLoginEvent compEventLogin = null;
-		_compLoginEventData.TryGetValue( today, out compEventLogin );
-		if( compEventLogin != null )
+		CompLoginEvent compLoginEvent = null;
+		_compLoginEventData.TryGetValue( today, out compLoginEvent );
+		if( compLoginEvent != null )
 		{
-			Util.MoveScrollView( _scrollView, compEventLogin.transform, false, true );
+			Util.MoveScrollView( _scrollView, compLoginEvent.transform, false, true );
 		}
 
 	}
@@ -123,8 +123,8 @@ public class PopupDailyLoginEvent : PopupBase
 			
 			GameObject itemPrefab = ResManager.GetObject( "Prefab/Object/", "Prefab_ItemCard" );
 			GameObject itemObj = NGUITools.AddChild( rewardTr.Find( "ItemPosition" ).gameObject, itemPrefab );
-			ItemCard item = itemObj.GetComponent<ItemCard>();
-			item.setCard( finalItem, BaseCard.CardType.Item_Normal, false, null );
+			ItemCard itemCard = itemObj.GetComponent<ItemCard>();
+			itemCard.setCard( finalItem, BaseCard.CardType.Item_Normal, false, null );
 		}
 
 		UpdateSuccessReward();

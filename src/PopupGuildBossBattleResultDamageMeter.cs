@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Pages through recorded boss battles one at a time; _index selects the entry of _list that is
+/// Pages through recorded boss battles one at a time; _index selects the entry of _battleRecordList that is
 /// shown, and the Up and Down buttons move it.
 /// </summary>
 public class PopupGuildBossBattleResultDamageMeter : PopupBase
@@ -19,7 +19,7 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 	private UILabel _downLabel = null;
 	private GameObject _noBattle = null;
 
-	private List< GetGuildNewBossBattleRecordPramOutPutData > _list = new List< GetGuildNewBossBattleRecordPramOutPutData >();
+	private List< GetGuildNewBossBattleRecordPramOutPutData > _battleRecordList = new List< GetGuildNewBossBattleRecordPramOutPutData >();
 	private List< RecordData > _recordDataList = new List< RecordData >();
 
 	/// <summary>
@@ -28,8 +28,8 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 	/// </summary>
 	public void InitPopup( List< GetGuildNewBossBattleRecordPramOutPutData > dataList )
 	{
-		_list.Clear();
-		_list.AddRange( dataList );
+		_battleRecordList.Clear();
+		_battleRecordList.AddRange( dataList );
 
 		_upBtn = transform.Find( "RightInfo" ).Find( "Condition" ).Find( "Up" ).gameObject;
 		_upDisableBtn = transform.Find( "RightInfo" ).Find( "Condition" ).Find( "UpDisable" ).gameObject;
@@ -49,7 +49,7 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 	private void UpdateData()
 	{
 		// With no records both buttons are greyed out, each showing its disabled sprite.
-		if( _list.Count == 0 )
+		if( _battleRecordList.Count == 0 )
 		{
 			_upBtn.SetActive( false );
 			_upDisableBtn.SetActive( true );
@@ -63,7 +63,7 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 		{
 			// Up moves to a higher index, so it is enabled only while _index is below Count - 1.
 			// With 3 records, index 2 disables Up.
-			bool up = ( _index < _list.Count - 1 ) ? true : false;
+			bool up = ( _index < _battleRecordList.Count - 1 ) ? true : false;
 			_upBtn.SetActive( up );
 			_upDisableBtn.SetActive( ( up == false ) );
 			_upLabel.color = ( up == true ) ? Color.white : Color.gray;
@@ -80,15 +80,15 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 
 	private void UpdateAttackData()
 	{
-		_noBattle.gameObject.SetActive( _list.Count == 0 );
-		if( _list.Count == 0 )
+		_noBattle.SetActive( _battleRecordList.Count == 0 );
+		if( _battleRecordList.Count == 0 )
 		{
 			return;
 		}
 
 		// _index stays within 0..Count-1 because Message bounds every step and the list is only
 		// set in InitPopup.
-		GetGuildNewBossBattleRecordPramOutPutData data = _list[ _index ];
+		GetGuildNewBossBattleRecordPramOutPutData data = _battleRecordList[ _index ];
 		
 		Transform left = transform.Find( "LeftInfo" );
 		UIGrid grid = left.Find( "Grid" ).GetComponent< UIGrid >();
@@ -175,9 +175,9 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 	private void UpdateBossData()
 	{
 		GetGuildNewBossBattleRecordPramOutPutData data = null;
-		if( _list.Count > 0 )
+		if( _battleRecordList.Count > 0 )
 		{
-			data = _list[ _index ];
+			data = _battleRecordList[ _index ];
 		}
 
 		Transform right = transform.Find( "RightInfo" );
@@ -259,7 +259,7 @@ public class PopupGuildBossBattleResultDamageMeter : PopupBase
 		{
 			// Guards keep _index within the list even if a button is pressed while its disabled
 			// state is showing.
-			if( _index + 1 >= _list.Count ) return;
+			if( _index + 1 >= _battleRecordList.Count ) return;
 			_index++;
 			UpdateData();
 		}
