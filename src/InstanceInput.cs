@@ -15,7 +15,7 @@ public class InstanceInput : MonoBehaviour
 			if (_instance == null)
 			{
 				GameObject prefab = Resources.Load<GameObject>("Popup/InstanceInput");
-				GameObject obj = (GameObject)Object.Instantiate(prefab);
+				GameObject obj = Object.Instantiate(prefab);
 				obj.name = "InstanceInput";
 				_instance = obj.GetComponent<InstanceInput>();
 				_instance._input = obj.transform.Find("Input").GetComponent<UIInput>();

@@ -30,7 +30,7 @@ public class InstanceMsg : MonoBehaviour
 			if (_instance == null)
 			{
 				GameObject prefab = Resources.Load<GameObject>("Popup/InstanceMsg");
-				GameObject obj = (GameObject)Object.Instantiate(prefab);
+				GameObject obj = Object.Instantiate(prefab);
 				obj.name = "InstanceMsg";
 				_instance = obj.GetComponent<InstanceMsg>();
 			}

@@ -43,7 +43,7 @@ public class Inventory
 			Item item = baseItem as Item;
 			if (item != null && item._designId == itemId)
 			{
-				count += (long)item._count;
+				count += item._count;
 			}
 		}
 		return count;
@@ -61,17 +61,17 @@ public class Inventory
 		{
 			if (item._designId == (int)Item.eCode.GOLD)
 			{
-				Global.Instance._GameData._gold = (long)item._count;
+				Global.Instance._GameData._gold = item._count;
 				continue;
 			}
 			if (item._designId == (int)Item.eCode.CASH)
 			{
-				Global.Instance._GameData._cash = (long)item._count;
+				Global.Instance._GameData._cash = item._count;
 				continue;
 			}
 
 			_itemList.RemoveAll(x => (x as Item) != null && (x as Item)._designId == item._designId);
-			if ((long)item._count > 0)
+			if (item._count > 0)
 			{
 				_itemList.Add(item);
 			}

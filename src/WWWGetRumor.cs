@@ -46,12 +46,12 @@ public class WWWGetRumor : WWWData
         }
         // The lookup result is stored even when it is null. The popup below checks the stored
         // schedule for null.
-        DesignRumorSchedule tempSchedule = TableManager.Instance.getRumorSchedule(_outputParam._rumorScheduleId);
+        DesignRumorSchedule rumorSchedule = TableManager.Instance.getRumorSchedule(_outputParam._rumorScheduleId);
 
         // Convert.ToDateTime returns DateTime.MinValue for a null string and throws
         // FormatException for text it cannot parse.
         Global.Instance._GameData._curRumor._RecvDate = Convert.ToDateTime(_outputParam._strRumorOpenDate);
-        Global.Instance._GameData._curRumor._rumorSchedule = tempSchedule;
+        Global.Instance._GameData._curRumor._rumorSchedule = rumorSchedule;
 
         if (_inputParam._type == GetRumorParamInput.eType.eOpen && Global.Instance._GameData._curRumor._rumorSchedule != null)
         {

@@ -53,7 +53,7 @@ public class WWWGetStorage : WWWData
         }
 
         _inputParam._userId = Global.Instance._GameData._userId;
-        _inputParam._type = 2;
+        _inputParam._type = (byte)PopupMail.eTab.eAll;
         _inputParam.loadedPageNumber = Global.Instance._loadedPageNumber;
         // This is shifted nine hours from UTC, the same clock WWWGetTicketWorldCamp compares
         // against. Req(tab) reuses the value rather than taking a new one.

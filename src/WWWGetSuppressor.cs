@@ -33,11 +33,11 @@ public class SuppressorData
     public int _stabilityPointLimit;
     public int _stabilityLevel;
     public int _setMaterial;
+    public Int16 _state;
     /// <summary>
     /// JsonUtility does not fill the DateTime field, so the update time arrives in
     /// _lastUpdateTimeDouble.
     /// </summary>
-    public Int16 _state;
     public System.DateTime lastUpdateTime = new DateTime();
     public double _lastUpdateTimeDouble;
     public bool _isBoost;

@@ -59,10 +59,10 @@ public class WWWGetUnion : WWWData
 
         // The flag is captured before setUnionListData runs, so UpdateState depends on its value
         // when the reply arrived.
-        bool updateState = UnionManager.Instance._callGetUnion;
+        bool callGetUnion = UnionManager.Instance._callGetUnion;
         UnionManager.Instance.setUnionListData(_outputParam._listData);
 
-        if (updateState == false)
+        if (callGetUnion == false)
         {
             UnionManager.Instance.UpdateState();
         }

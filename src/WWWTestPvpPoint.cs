@@ -45,7 +45,7 @@ public class WWWTestPvpPoint : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<TestPvpPointParamOutput>(response);
-		if(_outputParam._result != (int)STATE.STATE_SUCCESS)
+		if(_outputParam._result != STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;

@@ -39,7 +39,7 @@ public class WWWTestResetCharBook : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<TestResetCharBookParamOutput>(response);
-		if(_outputParam._result != (int)STATE.STATE_SUCCESS)
+		if(_outputParam._result != STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;

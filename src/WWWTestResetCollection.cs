@@ -40,7 +40,7 @@ public class WWWTestResetCollection : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<TestResetCollectionParamOutput>(response);
-		if(_outputParam._result != (int)STATE.STATE_SUCCESS)
+		if(_outputParam._result != STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;

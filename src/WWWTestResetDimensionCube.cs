@@ -34,8 +34,6 @@ public class WWWTestResetDimensionCube : WWWData
 	public override void Req()
 	{
 		_inputParam._userId = Global.Instance._GameData._userId;
-		// Like the fragment and tutorial resets, this passes true as the extra getWebFormat
-		// argument, which the other requests in this group omit.
 		_webFormat = WebConnector.getWebFormat(_baseURL, _inputParam, new WebConnector.WebResult( this.Ack ), true);
 		base.Req();
 	}
@@ -43,7 +41,7 @@ public class WWWTestResetDimensionCube : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<TestResetDimensionCubeParamOutput>(response);
-		if(_outputParam._result != (int)STATE.STATE_SUCCESS)
+		if(_outputParam._result != STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;

@@ -40,7 +40,7 @@ public class WWWTestResetFriendBattleTime : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<TestResetFriendBattleTimeParamOutput>(response);
-		if(_outputParam._result != (int)WWWData.STATE.STATE_SUCCESS)
+		if(_outputParam._result != WWWData.STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;

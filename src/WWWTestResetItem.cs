@@ -38,7 +38,7 @@ public class WWWTestResetItem : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<TestResetItemParamOutput>(response);
-		if(_outputParam._result != (int)STATE.STATE_SUCCESS)
+		if(_outputParam._result != STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;

@@ -43,7 +43,7 @@ public class WWWTestWorld : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<TestWorldParamOutput>(response);
-		if(_outputParam._result != (int)STATE.STATE_SUCCESS)
+		if(_outputParam._result != STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;
@@ -57,7 +57,7 @@ public class WWWTestWorld : WWWData
         // The follow-up WWWGetEssence is queued only when there is at least one index. It opens no
         // popup but does show an indicator.
         if(0 < essenceIdxList.Count) {
-            WWWGetEssence request = WebConnector.Instance.Add<WWWGetEssence>() as WWWGetEssence;
+            WWWGetEssence request = WebConnector.Instance.Add<WWWGetEssence>();
             request._inputParam._idxList = essenceIdxList;
             request._inputParam._openPopup = false;
             request.isCreateIndicator = true;

@@ -42,7 +42,7 @@ public class WWWTitleChange : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<TitleChangeParamOutput>(response);
-		if(_outputParam._result != (int)STATE.STATE_SUCCESS)
+		if(_outputParam._result != STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;
@@ -50,16 +50,16 @@ public class WWWTitleChange : WWWData
 		
 		// Stores the id the server returns, not _inputParam._titleId, so local data follows the
 		// server's answer.
-		Global.Instance._GameData._titleId = _outputParam._titleId;;
+		Global.Instance._GameData._titleId = _outputParam._titleId;
 		
 		InstanceMsg.Instance.AddMsg( 50352, InstanceMsg.Position.Top, 1.0f );
 		
 		// The settings popup and the scene headers are refreshed only where present. Each lookup
 		// gives null when that popup is not open or that scene is not current.
-		PopupTitleNameSetting TSetting = PopupManager.Instance.GetPopupScript<PopupTitleNameSetting>( PopupManager.PopupType.TitleNameSetting );
-		if(null != TSetting)
+		PopupTitleNameSetting titleSetting = PopupManager.Instance.GetPopupScript<PopupTitleNameSetting>( PopupManager.PopupType.TitleNameSetting );
+		if(null != titleSetting)
 		{
-			TSetting.UpdateInfo();
+			titleSetting.UpdateInfo();
 		}
 		
 		// ワールドシーン

@@ -44,13 +44,13 @@ public class WWWGetTitle : WWWData
 	public WWWParamOutput Ack(string response)
 	{
 		_outputParam = JsonUtility.FromJson<GetTitleParamOutput>(response);
-		if(_outputParam._result != (int)STATE.STATE_SUCCESS)
+		if(_outputParam._result != STATE.STATE_SUCCESS)
 		{
 			Log.Error("response content error");
 			return _outputParam;
 		}
 		
-		Global.Instance._GameData._titleId = _outputParam._titleId;;
+		Global.Instance._GameData._titleId = _outputParam._titleId;
 		
 		return _outputParam;
 	}
