@@ -31,7 +31,7 @@ public class GameData
 		return _inventory.GetItemStackCount() + addCount >= _itemMaxCount;
 	}
 
-	#region Collections, the login event and the guild
+	#region Collections and the guild
 
 	// Running event collections, by id (times UTC plus 9 hours).
 	public Dictionary<int, DesignCollection> _eventCollections = new Dictionary<int, DesignCollection>();
@@ -62,7 +62,7 @@ public class GameData
 
 	#endregion
 
-	#region Dungeons
+	#region The dungeon monster filter
 
     // The monster list filter of the dungeon popups; everything selected until the player edits it.
     public PopupDungeonMonsterFilter.FilterInfo _dungeonMonsterFilter = NewDungeonMonsterFilter();
@@ -84,7 +84,7 @@ public class GameData
 
 	#endregion
 
-	#region Requests: rumor, shop banners, dimension data, the other world being looked at and friend-battle times.
+	#region Rumor, shop banners, dimension data, the other world being looked at and friend-battle times.
 
     public RumorData _curRumor = new RumorData();
 
@@ -108,7 +108,7 @@ public class GameData
 
 	#endregion
 
-	#region Town: set when the player left the income ranking for another town, so that the town opens the ranking again on return.
+	#region Set when the player left the income ranking for another town, so that the town opens the ranking again on return.
 
 	public bool _isOtherWorldFromIncomeRanking = false;
 

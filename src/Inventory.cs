@@ -78,7 +78,7 @@ public class Inventory
 		}
 	}
 
-	#region Collections, the login event and the guild
+	#region The login event
 
 	public int _loginEventID;
 	public DateTime _loginEventStartTime;
@@ -337,7 +337,7 @@ public class Inventory
 
 	#endregion
 
-	#region Requests: tutorials, scenarios, mail storage, suppressors, the other world (cities, guard posts, tiles), worlds, essences and monsters.
+	#region Tutorials, scenarios, mail storage, suppressors, the other world (cities, guard posts, tiles), worlds, essences and monsters.
 
     public List<int> _tutorialList = new List<int>();
     public List<int> _scenarioList = new List<int>();
@@ -545,7 +545,7 @@ public class Inventory
 
 	#endregion
 
-	#region Town: the town state, its facility slots, industries and the owned town and facility themes.
+	#region The town state, its facility slots, industries and the owned town and facility themes.
 
 	public TownState _townState = new TownState();
 	private List<Town> _townList = new List<Town>();

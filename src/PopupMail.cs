@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PopupMail : PopupBase
 {
-	// eAll must stay 2: WWWGetStorage.Req() sends it as a literal.
+	// eAll must stay 2: WWWGetStorage.Req() sends it to the server as the "all" type.
 	public enum eTab
 	{
 		eNormal = 0,

@@ -63,7 +63,6 @@ public class PopupManager
 		GuildBossKillNew,
 		GuildBossRanking,
 		GuildBossReward,
-		// (more popup types)
 	}
 
 	private class PopupInfo

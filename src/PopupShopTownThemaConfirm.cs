@@ -44,7 +44,7 @@ public class PopupShopTownThemaConfirm : PopupBase
 	}
 
 	/// <summary>
-	/// As the facility theme: cash (2) short asks to go to the cash shop, anything else short gives 53690.
+	/// As the facility theme: cash short asks to go to the cash shop, anything else short gives 53690.
 	/// </summary>
 	bool CheckBuy()
 	{

@@ -30,7 +30,7 @@ public class SimpleComboBox : MonoBehaviour
 		SceneDirector.BuildButtonMessage(transform.Find("DropDown").gameObject, this, "OnDropDown");
 
 		// Entries from an earlier Init are dropped; the template stays.
-		foreach (Transform child in new List<Transform>(GetChildren(_items)))
+		foreach (Transform child in GetChildren(_items))
 		{
 			if (child.gameObject != _itemPrefab)
 			{

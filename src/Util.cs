@@ -44,7 +44,7 @@ public class Util
 		}
 	}
 
-	#region Collections, the login event and the guild
+	#region Scroll views
 
 	/// <summary>
 	/// Fills the scroll view's UIWrapContent with one row per item cloned from prefab; the wrap
@@ -87,7 +87,7 @@ public class Util
 
 	#endregion
 
-	#region Dungeons
+	#region Bits
 
     // Bit positions count from 1: position 1 is the lowest bit.
     public static byte setBit(byte bits, int pos)
@@ -107,7 +107,7 @@ public class Util
 
 	#endregion
 
-	#region Shop
+	#region Camp ticket
 
 	/// <summary>
 	/// Message for a camp ticket still running, e.g. "Camp ticket in use: 01:02:03 left".
@@ -119,7 +119,7 @@ public class Util
 
 	#endregion
 
-	#region State and test requests
+	#region Server time
 
     /// <summary>
     /// Milliseconds since 1970-01-01 (the server's time format).
