@@ -76,8 +76,7 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			Dictionary<string, object> values = Values;
-			File.WriteAllText(FilePath, JsonConvert.SerializeObject(values, Formatting.Indented));
+			File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented));
 		}
 	}
 }

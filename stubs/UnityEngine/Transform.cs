@@ -54,7 +54,7 @@ namespace UnityEngine
 			bool before = go.activeInHierarchy;
 			if (!ReferenceEquals(_parent, null))
 				_parent._children.Remove(this);
-			_parent = ReferenceEquals(p, null) ? null : p;
+			_parent = p;
 			if (!ReferenceEquals(_parent, null))
 				_parent._children.Add(this);
 			bool after = go.activeInHierarchy;

@@ -43,8 +43,7 @@ namespace UnityEngine
 				}
 				using (HttpResponseMessage response = await _client.SendAsync(request).ConfigureAwait(false))
 				{
-					byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					_bytes = body;
+					_bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 					if (!response.IsSuccessStatusCode)
 						_error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}

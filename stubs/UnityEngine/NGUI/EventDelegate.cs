@@ -42,10 +42,10 @@ public class EventDelegate
 		internal Parameter CloneFor(Dictionary<object, object> map)
 		{
 			Parameter p = new Parameter();
-			p.obj = (UnityEngine.Object)Cloner_Map(obj, map);
+			p.obj = (UnityEngine.Object)Cloner.Map(obj, map);
 			p.field = field;
 			p.expectedType = expectedType;
-			p.mValue = Cloner_Map(mValue, map);
+			p.mValue = Cloner.Map(mValue, map);
 			return p;
 		}
 	}
@@ -85,7 +85,7 @@ public class EventDelegate
 
 	public void Set(Callback call)
 	{
-		Clear(true);
+		Clear();
 		if (call == null)
 			return;
 		mCachedCallback = call;
@@ -97,12 +97,12 @@ public class EventDelegate
 
 	public void Set(MonoBehaviour target, string methodName)
 	{
-		Clear(true);
+		Clear();
 		mTarget = target;
 		mMethodName = methodName;
 	}
 
-	private void Clear(bool all)
+	private void Clear()
 	{
 		mCachedCallback = null;
 		mMethod = null;
@@ -213,7 +213,7 @@ public class EventDelegate
 	{
 		EventDelegate d = new EventDelegate();
 		d.oneShot = oneShot;
-		d.mTarget = (MonoBehaviour)Cloner_Map(mTarget, map);
+		d.mTarget = (MonoBehaviour)Cloner.Map(mTarget, map);
 		d.mMethodName = mMethodName;
 		if (mCachedCallback != null)
 		{
@@ -228,11 +228,6 @@ public class EventDelegate
 				d.mParameters[i] = mParameters[i] == null ? new Parameter() : mParameters[i].CloneFor(map);
 		}
 		return d;
-	}
-
-	private static object Cloner_Map(object value, Dictionary<object, object> map)
-	{
-		return Cloner.Map(value, map);
 	}
 
 	public static void Execute(List<EventDelegate> list)

@@ -137,8 +137,7 @@ public class UIInput : UIWidgetContainer
 
 	internal static void OnSelected(GameObject go)
 	{
-		UIInput input = go != null ? go.GetComponent<UIInput>() : null;
-		selection = input;
+		selection = go != null ? go.GetComponent<UIInput>() : null;
 	}
 
 	internal static void ResetState()
