@@ -53,11 +53,6 @@ public class RequestTests
 		return count;
 	}
 
-	private static double Ms(DateTime time)
-	{
-		return (time - new DateTime(1970, 1, 1)).TotalMilliseconds;
-	}
-
 	[Fact]
 	public void StateRequests_KeepTheReplyWhereTheGameReadsIt()
 	{
@@ -106,7 +101,7 @@ public class RequestTests
 	public void CampTicket_KeepsTheRemainingSeconds_AndRedrawsTheWorldTopAndTheOpenShop()
 	{
 		TestKit.Boot();
-		TestKit.Serve(R("content/camp/getTicketCamp", "{'_result':0,'_endTimeDouble':" + (long)Ms(DateTime.UtcNow.AddHours(9).AddSeconds(90)) + "}"));
+		TestKit.Serve(R("content/camp/getTicketCamp", "{'_result':0,'_endTimeDouble':" + (long)Util.gettimeof64bit(DateTime.UtcNow.AddHours(9).AddSeconds(90)) + "}"));
 		SceneDirector.ChangeScene("World");
 		PopupShop shop = PopupManager.Instance.Show<PopupShop>(PopupManager.PopupType.Shop);
 		shop.ChangeTab(PopupShop.Tab.TabCash);
@@ -224,8 +219,7 @@ public class RequestTests
 			R("content/union/getUnion", "{'_result':0,'_listData':[{'_unionId':1,'_isEstablished':true},{'_unionId':2,'_curValue':3}]}"),
 			R("test/testUnion", "{'_result':0,'_listData':[{'_unionId':2,'_curValue':5,'_isEstablished':true}]}"));
 
-		WWWGetUnion first = null;
-		string log = Logged(() => first = Send<WWWGetUnion>(r => r._inputParam._unionId = 7));
+		string log = Logged(() => Send<WWWGetUnion>(r => r._inputParam._unionId = 7));
 
 		Assert.Contains("\"_unionId\":0", log);
 		Assert.True(UnionManager.Instance._callGetUnion);

@@ -293,11 +293,11 @@ public class TownTests
 	[Fact]
 	public void EditorModeSurvivesReentrySelectionIsCancelledAndCloseGoesToWorld()
 	{
-		TownScene scene = Enter();
+		Enter();
 		EditorOn();
 		SceneDirector.ChangeScene("Town");
 		TestKit.Step();
-		scene = (TownScene)SceneDirector.GetCurScene();
+		TownScene scene = (TownScene)SceneDirector.GetCurScene();
 		Assert.Equal(TownScene.EditorMode.On, TownScene._editorMode);
 		Assert.NotNull(TestKit.Find("On"));
 
