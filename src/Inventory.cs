@@ -111,7 +111,7 @@ public class Inventory
 		TimeSpan span = DateTime.UtcNow.AddHours( 9 ) - _loginEventStartTime;
 		if( span.TotalDays < 0 )
 			return 0;
-		return (byte)Math.Min( 255, (int)span.TotalDays + 1 );
+		return (byte)Math.Min( byte.MaxValue, (int)span.TotalDays + 1 );
 	}
 
 	/// <summary>
@@ -394,7 +394,7 @@ public class Inventory
     /// <summary>
     /// Empties the mail storage before its first page is loaded again.
     /// </summary>
-    public void inventoryClear()
+    public void clearStorageList()
     {
         _storageList.Clear();
     }

@@ -35,7 +35,7 @@ public class Town
 		_profit = data._profit;
 		_isEnable = data._isEnable;
 		// The time arrives as milliseconds since 1970 (server time).
-		_time = (data._timeDouble < 1) ? default(DateTime) : new DateTime(1970, 1, 1).AddMilliseconds(data._timeDouble);
+		_time = Util.gettimeof64bit(data._timeDouble);
 		_value = data._value;
 		_facilityThema = data._facilityThema;
 		_isUpdate = data._isUpdate;
@@ -59,7 +59,7 @@ public class Town
 		data._profit = _profit;
 		data._isEnable = _isEnable;
 		data._time = _time;
-		data._timeDouble = (_time == default(DateTime)) ? 0 : (_time - new DateTime(1970, 1, 1)).TotalMilliseconds;
+		data._timeDouble = (_time == default(DateTime)) ? 0 : Util.gettimeof64bit(_time);
 		data._value = _value;
 		data._facilityThema = _facilityThema;
 		data._isUpdate = _isUpdate;

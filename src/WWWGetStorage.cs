@@ -45,7 +45,7 @@ public class WWWGetStorage : WWWData
     public override void Req()
     {
         // Clearing comes before the first page so entries from an earlier load are not mixed in.
-        Global.Instance.GetInventory().inventoryClear();
+        Global.Instance.GetInventory().clearStorageList();
 
         for (var i = PopupMail.eTab.eNormal; i <= PopupMail.eTab.eAuction; i++)
         {
